@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Blower : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+}
