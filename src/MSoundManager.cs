@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public delegate void SoundManagerDelegate (SoundManager sound);
-
 /// <summary>
 /// Drives one AudioSource from a hashtable of options (clip, loop, volume, pitch, start, time,
 /// delay, fadeTime, fadeType, repeat, destroy) plus optional delegate callbacks.

@@ -20,7 +20,7 @@ using UnityEngine;
 		/// <summary>
 		/// args replaces the linear default entirely. Returns the tween id.
 		/// </summary>
-		public int Scale(Vector3 f, Vector3 t, float time, object[] args)
+		public int Scale(Vector3 f, Vector3 t, float time, params object[] args)
 		{
 			return LeanTween.value(gameObject, "OnUpdateScale", f, t, time, args);
 		}
