@@ -139,6 +139,7 @@ public class SequenceActionHelper : MonoBehaviour
         Property sketchProperty = new Property();
         sketchProperty.Add("nameToolTip", tipId);
         sketchProperty.Add("sizeTip", sizeTip);
+        CreateToolTipForMagic(tipId, sketchProperty);
     }
 
     /// <summary>
@@ -160,6 +161,8 @@ public class SequenceActionHelper : MonoBehaviour
     }
 
     public static void CreateToolTip(Property prop) {
+        prop.Add("class", "CreateToolTip");
+        GetSequenceActionClass().Add(prop);
     }
 
 }
@@ -660,7 +663,7 @@ public class AM : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        mClips = Utils.LoadFileAMLazy("xml/ogg");
+        mLazyClips = Utils.LoadFileAMLazy("xml/ogg");
     }
 
     public AudioSource Play(string audioClipId)
