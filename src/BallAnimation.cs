@@ -37,7 +37,8 @@ public class BallAnimation : MonoBehaviour
 		if(!clip.name.Contains("idle")) {
 			mBallAnimator.Play(mNameState + "-idle");
 		}
-		Invoke("Play", UnityEngine.Random.Range(1.5f,3.5f));
+		if(!IsInvoking("Play"))
+			Invoke("Play", UnityEngine.Random.Range(1.5f,3.5f));
 			
 	}
 	
