@@ -5,7 +5,6 @@ public class BallTests {
 	static GameObject mCamera, mBall;
 
 	static void Level() {
-		Scene.Reset();
 		mCamera = Scene.Camera();
 		mBall = Scene.Ball();
 		Scene.Wake(mCamera, mBall);
@@ -28,6 +27,7 @@ public class BallTests {
 
 	[Fact]
 	public void LaunchKicksBallTowardHandle() {
+		Scene.Reset();
 		Level();
 		GameObject handle = Child("dragable"), strength = Child("strength"), line = Child("line");
 		Assert.Equal("50", Pull(-175));
@@ -56,6 +56,7 @@ public class BallTests {
 
 	[Fact]
 	public void HandleRightPushesRightWithItsStrength() {
+		Scene.Reset();
 		Level();
 		Pull(175);
 		mBall.SendMessage("OnDragEnd");
@@ -64,6 +65,7 @@ public class BallTests {
 
 	[Fact]
 	public void CameraPansFromEmptySpaceOnly() {
+		Scene.Reset();
 		Level();
 		GameObject bg = Scene.Make("bg", null, typeof(FollowBackground));
 		bg.GetComponent<FollowBackground>().camera = mCamera.transform;
@@ -82,10 +84,17 @@ public class BallTests {
 		FingerGestures.Drag(new Vector2(100, 100), new Vector2(200, 100));
 		Engine.Run(2);
 		Assert.Equal(-15, mCamera.transform.position.x, 2);
+
+		mBall.SendMessage("OnDragEnd");
+		mBall.transform.position = new Vector3(300, 40, 0);
+		Engine.Step(0.02f);
+		Assert.Equal(285, mCamera.transform.position.x, 2);
+		Assert.Equal(40, mCamera.transform.position.y, 2);
 	}
 
 	[Fact]
 	public void FormChangesThroughTransformation() {
+		Scene.Reset();
 		Level();
 		GameObject anim = Child("animation");
 		Assert.IsType<DefaultState>(Form());
@@ -127,6 +136,7 @@ public class BallTests {
 
 	[Fact]
 	public void HelperTurnsBallOnce() {
+		Scene.Reset();
 		Level();
 		GameObject helper = Scene.Make("helper", null, typeof(BoxCollider), typeof(ManagerStateHelper));
 		helper.GetComponent<ManagerStateHelper>().changeStateTo = "MetalState";
@@ -142,6 +152,7 @@ public class BallTests {
 
 	[Fact]
 	public void BallAnimatesNowAndThenWithSound() {
+		Scene.Reset();
 		Level();
 		GameObject anim = Child("animation");
 		int plays = 0;
@@ -165,6 +176,7 @@ public class BallTests {
 
 	[Fact]
 	public void HitSoundOnlyAfterLaunchAndLongFlight() {
+		Scene.Reset();
 		Level();
 		mBall.GetComponent<ManagerState>().ChangeState("WoodState");
 		Collision ground = new Collision(mBall.collider);
@@ -181,6 +193,7 @@ public class BallTests {
 
 	[Fact]
 	public void RollingSoundFollowsSpeedAndContact() {
+		Scene.Reset();
 		Level();
 		Collision ground = new Collision(mBall.collider);
 		mBall.rigidbody.velocity = new Vector3(0, 12, 0);
