@@ -142,7 +142,7 @@ public class PlayerPreference {
 		GameObject go = GameObject.Find(Const.GAMEOBJECT_INDESTRUCTIBLE_OBJECT_LIST);
 		if(go != null) {
 			foreach (Transform child in go.transform) {
-				dict.Add(child.name, child.position.ToString());
+				dict[child.name] = (dict.ContainsKey(child.name) ? dict[child.name] + " " : "") + child.position.ToString();
 			}
 		}
 	}
