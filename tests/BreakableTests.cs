@@ -115,9 +115,7 @@ public class BreakableTests {
 	public void FastBallBreaksBarrelSlowOneReplays() {
 		foreach(int speed in new int[] { 500, 300 }) {
 			Scene.Reset();
-			Application.LoadLevel("cave-2");
-			Engine.Step(0.02f);
-			Object.DestroyImmediate(GameObject.Find("Main Camera"));
+			Lv.Cave("cave-2");
 			GameObject barrel = Scene.Make("barrel", null, typeof(tk2dSprite), typeof(tk2dAnimatedSprite), typeof(Rigidbody), typeof(BoxCollider), typeof(Barrel));
 			GameObject trigger = Scene.Make("trigger", barrel.transform, typeof(BoxCollider), typeof(BarrelTrigger));
 			GameObject ball = Lv.Ball("DefaultState", barrel, Scene.Make("magic-position", null));

@@ -14,6 +14,13 @@ static class Lv {
 		return ball;
 	}
 
+	// The loaded scene of that name, less its camera.
+	public static void Cave(string name) {
+		Application.LoadLevel(name);
+		Engine.Step(0.02f);
+		Object.DestroyImmediate(GameObject.Find("Main Camera"));
+	}
+
 	// As a power-up does; the old form goes at the end of the frame.
 	public static void Form(GameObject ball, string state) {
 		ball.GetComponent<ManagerState>().ChangeState(state);
