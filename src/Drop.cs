@@ -14,19 +14,18 @@ public class Drop : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// New drop starts at zero scale; the grow and fall are driven by callbacks elsewhere.
+	/// A new drop grows from zero scale, then OnComplete_ScaleIn lets it fall.
 	/// </summary>
 	private void CreateDrop() {
 		GameObject drop = Instantiate(Resources.Load("prefab/_gameobject/drop"), mStartDropPosition, Quaternion.identity) as GameObject;
 		drop.name = "drop";
 		drop.transform.parent = transform;
-		drop.transform.localScale = Vector3.zero;
+		drop.GetComponent<ScaleModifier>().Scale(Vector3.zero, Vector3.one, 0.5f, "onComplete", "OnComplete_ScaleIn", "onCompleteTarget", gameObject, "onCompleteParam", drop);
 	}
 	
 	private void OnComplete_ScaleIn(GameObject drop) {
-		// Moves this holder, not the drop, then OnMove_Complete removes the child and schedules
-		// the next one.
-		iTween.MoveTo(gameObject, iTween.Hash("position", mDestDropPosition, "time", 1.5f, "easetype", iTween.EaseType.linear, "oncomplete", "OnMove_Complete", "oncompletetarget", gameObject));
+		// Moves the drop, then OnMove_Complete removes it and schedules the next one.
+		iTween.MoveTo(drop, iTween.Hash("position", mDestDropPosition, "time", 1.5f, "easetype", iTween.EaseType.linear, "oncomplete", "OnMove_Complete", "oncompletetarget", gameObject));
 	}
 	
 	private void OnMove_Complete() {

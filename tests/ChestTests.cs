@@ -62,4 +62,26 @@ public class ChestTests {
 		Assert.Equal(2, PlayerPreference.CurrentLevel);
 		Assert.True(Lv.Clean());
 	}
+
+	[Fact]
+	public void DropsGrowFallAndFollow() {
+		Scene.Reset();
+		GameObject holder = Scene.Make("drops", null, typeof(Drop));
+		Scene.Make("start-position", holder.transform).transform.localPosition = new Vector3(0, 10, 0);
+		Scene.Make("dest-position", holder.transform);
+		Scene.Wake(holder);
+		Engine.Run(0.3f);
+		Transform drop = holder.transform.Find("drop");
+		Assert.Equal(10, drop.position.y);
+		Assert.InRange(drop.GetComponent<tk2dSprite>().scale.x, 0.4f, 0.7f);
+		Engine.Run(0.95f);
+		Assert.InRange(drop.position.y, 3, 7);
+		Engine.Run(0.85f);
+		Engine.Run(0.4f);
+		Assert.Null(holder.transform.Find("drop"));
+		Engine.Run(1.1f);
+		Assert.NotNull(holder.transform.Find("drop"));
+		Assert.Equal(Vector3.zero, holder.transform.position);
+		Assert.True(Lv.Clean());
+	}
 }
