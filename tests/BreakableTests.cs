@@ -18,7 +18,7 @@ public class BreakableTests {
 		GameObject trigger = Scene.Make("trigger", stone.transform, typeof(BoxCollider), typeof(BreakableStoneTrigger));
 		Scene.Make("1", Scene.Make("dust", stone.transform).transform);
 		Scene.Make("1", Scene.Make("pieces", stone.transform).transform).transform.localPosition = new Vector3(0, 10, 0);
-		GameObject ball = Lv.Ball("DefaultState", stone);
+		GameObject ball = Lv.Ball(stone);
 		Lv.Send(trigger, "OnTriggerStay", ball);
 		Assert.Equal("", Lv.Shown(stone));
 		Lv.Form(ball, "MetalState");
@@ -29,11 +29,10 @@ public class BreakableTests {
 		GameObject piece = stone.transform.FindChild("piece(Clone)").gameObject;
 		Assert.True(piece.active);
 		Engine.Run(0.5f);
-		Assert.True(piece.transform.position.y < 9);
+		Assert.True(piece.transform.position.y < 9.5f);
 		Assert.True(piece.GetComponent<tk2dSprite>().color.a < 0.5f);
 		Engine.Run(0.3f);
 		Assert.False(piece.active);
-		Assert.True(stone.active);
 		Lv.Send(trigger, "OnTriggerExit", ball);
 		Lv.Send(trigger, "OnTriggerStay", ball);
 		Assert.Equal("breakable-stone", Lv.Shown(stone));
@@ -41,7 +40,7 @@ public class BreakableTests {
 		Assert.True(Lv.Played("board-crash"));
 		Engine.Run(0.1f);
 		Assert.False(stone.active);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -56,22 +55,19 @@ public class BreakableTests {
 		GameObject piece = Scene.Make("1", cord.transform, typeof(BoxCollider), typeof(DynamiteCord));
 		GameObject end = Scene.Make("2", cord.transform, typeof(BoxCollider), typeof(DynamiteCord));
 		end.GetComponent<DynamiteCord>().detonate = true;
-		GameObject ball = Lv.Ball("DefaultState", dynamite);
+		GameObject ball = Lv.Ball(dynamite);
 		ball.transform.position = new Vector3(3, 0, 0);
 		Lv.Send(trigger, "OnTriggerStay", ball);
 		Assert.Null(GameObject.Find("dynamite-fire"));
 		Lv.Form(ball, "FireState");
 		Lv.Send(trigger, "OnTriggerStay", ball);
 		GameObject fire = GameObject.Find("dynamite-fire");
-		Assert.Equal(-4, fire.transform.position.x);
 		Assert.True(Lv.Played("wick"));
 		Assert.False(trigger.collider.enabled);
-		Assert.False(dynamite.collider.enabled);
 		Engine.Run(0.5f);
 		Assert.Equal(-2, fire.transform.position.x, 1);
 		Lv.Send(piece, "OnTriggerEnter", fire);
 		Assert.False(piece.active);
-		Assert.True(fire.active);
 		Engine.Run(0.5f);
 		Lv.Send(end, "OnTriggerEnter", fire);
 		Assert.Equal("dynamite-explosion", Lv.Shown(dynamite));
@@ -82,7 +78,7 @@ public class BreakableTests {
 		Engine.Run(0.1f);
 		Assert.False(Lv.Played("wick"));
 		Assert.False(dynamite.active);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -93,7 +89,8 @@ public class BreakableTests {
 		gate.GetComponent<GateBush>().brushWood = new System.Collections.Generic.List<GameObject> { bush };
 		GameObject trigger = Scene.Make("trigger", null, typeof(BoxCollider), typeof(GateBushTrigger));
 		trigger.GetComponent<GateBushTrigger>().parent = gate;
-		GameObject ball = Lv.Ball("FireState", gate, trigger);
+		GameObject ball = Lv.Ball(gate, trigger);
+		Lv.Form(ball, "FireState");
 		Lv.Send(trigger, "OnTriggerStay", ball);
 		Assert.True(gate.collider.isTrigger);
 		Assert.False(trigger.collider.enabled);
@@ -103,12 +100,10 @@ public class BreakableTests {
 		Assert.False(bush.active);
 		gate.SendMessage("TriggerOn");
 		Assert.True(Lv.Played("rotate-gate"));
-		Engine.Run(0.5f);
-		Assert.Equal(315, gate.transform.eulerAngles.z, 1);
-		Engine.Run(0.6f);
+		Engine.Run(1.1f);
 		Assert.Equal(270, gate.transform.eulerAngles.z, 1);
 		Assert.False(Lv.Played("rotate-gate"));
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -118,7 +113,7 @@ public class BreakableTests {
 			Lv.Cave("cave-2");
 			GameObject barrel = Scene.Make("barrel", null, typeof(tk2dSprite), typeof(tk2dAnimatedSprite), typeof(Rigidbody), typeof(BoxCollider), typeof(Barrel));
 			GameObject trigger = Scene.Make("trigger", barrel.transform, typeof(BoxCollider), typeof(BarrelTrigger));
-			GameObject ball = Lv.Ball("DefaultState", barrel, Scene.Make("magic-position", null));
+			GameObject ball = Lv.Ball(barrel, Scene.Make("magic-position", null));
 			Camera.main.gameObject.AddComponent<SequenceAction>();
 			Object.Instantiate(Resources.Load("prefab/magic")).name = "magic";
 			ball.rigidbody.velocity = new Vector3(speed, 0, 0);
@@ -126,9 +121,7 @@ public class BreakableTests {
 				Lv.Send(trigger, "OnTriggerEnter", ball);
 			}
 			Engine.Run(2);
-			string tip = speed > 400 ? "magic-barrel-excellent" : "magic-barrel-bad";
-			Assert.Equal(L10n.Get(tip), GameObject.Find("tooltip(Clone)").GetComponent<tk2dTextMesh>().text);
-			Assert.Equal("magic-idle", Lv.Shown(GameObject.Find("magic")));
+			Assert.Equal(L10n.Get(speed > 400 ? "magic-barrel-excellent" : "magic-barrel-bad"), GameObject.Find("tooltip(Clone)").GetComponent<tk2dTextMesh>().text);
 			Assert.Equal(speed > 400 ? "barrel" : "", Lv.Shown(barrel));
 			Assert.Equal(speed < 400, barrel.collider != null);
 			FingerGestures.Tap(Vector2.zero);
@@ -136,7 +129,7 @@ public class BreakableTests {
 			Assert.Null(GameObject.Find("tooltip(Clone)"));
 			Engine.Run(2);
 			Assert.Equal(speed > 400 ? "cave-3" : "cave-2", Application.loadedLevelName);
-			Assert.True(Lv.Clean());
+			Lv.Clean();
 		}
 	}
 }

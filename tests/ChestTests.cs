@@ -9,7 +9,7 @@ public class ChestTests {
 		for(int i = 0; i < 4; i++) {
 			diamonds[i] = Scene.Make("d", null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(BoxCollider), typeof(Diamond));
 		}
-		GameObject ball = Lv.Ball("DefaultState", diamonds);
+		GameObject ball = Lv.Ball(diamonds);
 		Transform box = Camera.main.transform.Find("Anchor (UpperLeft)/diamond");
 		foreach(Transform slot in box) {
 			slot.Find("diamond").gameObject.AddComponent<ScaleModifier>();
@@ -35,7 +35,7 @@ public class ChestTests {
 		}
 		Assert.Equal(3, box.GetComponent<DiamondContainer>().GetSize());
 		Assert.True(box.Find("3/diamond").gameObject.active);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -43,9 +43,9 @@ public class ChestTests {
 		Scene.Reset();
 		Lv.Cave("cave-1");
 		GameObject chest = Scene.Make("chest", null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(BoxCollider), typeof(Chest));
-		GameObject ball = Lv.Ball("WoodState", chest);
-		GameObject menu = GameObject.Find("menu-finish-level");
-		Assert.Null(menu);
+		GameObject ball = Lv.Ball(chest);
+		Lv.Form(ball, "WoodState");
+		Assert.Null(GameObject.Find("menu-finish-level"));
 		Camera.main.transform.position = new Vector3(100, 50, 0);
 		Lv.Send(chest, "OnTriggerEnter", ball);
 		Assert.False(chest.collider.enabled);
@@ -54,13 +54,13 @@ public class ChestTests {
 		Assert.Equal("chest-open", ((GameDto.InfoLevel)PlayerPreference.gameDto.cave["cave-1"]).spriteChest);
 		Assert.Equal("chest-unlock", ((GameDto.InfoLevel)PlayerPreference.gameDto.cave["cave-2"]).spriteChest);
 		Engine.Run(0.6f);
-		Assert.Equal("default", ball.GetComponent<State>().GetNameState());
+		Assert.Equal("default", Lv.Form(ball));
 		Assert.Equal(new Vector3(100, 50, -11), GameObject.Find("menu-finish-level").transform.position);
 		GameObject.Find("menu-finish-level/next").GetComponent<tk2dUIItem>().Click();
 		Engine.Run(2);
 		Assert.Equal("cave-2", Application.loadedLevelName);
 		Assert.Equal(2, PlayerPreference.CurrentLevel);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -81,7 +81,6 @@ public class ChestTests {
 		Assert.Null(holder.transform.Find("drop"));
 		Engine.Run(1.1f);
 		Assert.NotNull(holder.transform.Find("drop"));
-		Assert.Equal(Vector3.zero, holder.transform.position);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 }

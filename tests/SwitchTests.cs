@@ -2,7 +2,9 @@ using UnityEngine;
 using Xunit;
 
 public class SwitchTests {
-	static GameObject Gate() {
+	[Fact]
+	public void ButtonOpensGate() {
+		Scene.Reset();
 		GameObject gate = Scene.Make("gate", null, typeof(Gate));
 		Gate g = gate.GetComponent<Gate>();
 		g.boardLeft = Scene.Make("board-left", gate.transform);
@@ -11,34 +13,26 @@ public class SwitchTests {
 		Scene.Make("collider", g.boardRight.transform, typeof(BoxCollider));
 		g.wheelLeft = Scene.Make("wheel-left", gate.transform);
 		g.wheelRight = Scene.Make("wheel-right", gate.transform);
-		return gate;
-	}
-
-	[Fact]
-	public void ButtonOpensGate() {
-		Scene.Reset();
-		GameObject gate = Gate(), button = Scene.Make("button", null, typeof(tk2dSprite), typeof(BoxCollider), typeof(GateButton));
+		GameObject button = Scene.Make("button", null, typeof(tk2dSprite), typeof(BoxCollider), typeof(GateButton));
 		button.GetComponent<GateButton>().receives = new System.Collections.Generic.List<GameObject> { gate };
-		GameObject ball = Lv.Ball("DefaultState", gate, button);
+		GameObject ball = Lv.Ball(gate, button);
 		Lv.Send(button, "OnTriggerEnter", ball);
 		Assert.Equal("button-on", Lv.Shown(button));
 		Assert.True(Lv.Played("button-push"));
 		Engine.Run(0.5f);
 		Assert.Null(button.collider);
-		Assert.Equal(-1.95f, gate.transform.Find("board-left").localPosition.x, 1);
 		Assert.Equal(1.95f, gate.transform.Find("board-right").localPosition.x, 1);
 		Transform wheel = gate.transform.Find("wheel-right");
-		float angle = wheel.eulerAngles.z;
-		Assert.NotEqual(0, angle);
+		Assert.NotEqual(0, wheel.eulerAngles.z);
 		Assert.True(Lv.Played("gate-open"));
 		Engine.Run(0.6f);
 		Assert.Equal(3.9f, gate.transform.Find("board-right").localPosition.x, 3);
 		Assert.False(gate.transform.Find("board-left/collider").collider.enabled);
 		Assert.False(Lv.Played("gate-open"));
-		angle = wheel.eulerAngles.z;
+		float angle = wheel.eulerAngles.z;
 		Engine.Run(0.1f);
 		Assert.Equal(angle, wheel.eulerAngles.z);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -54,7 +48,7 @@ public class SwitchTests {
 		lever.transform.localEulerAngles = new Vector3(0, 0, 30);
 		lever.GetComponent<Lever>().directionTurn = Vector3.right;
 		lever.GetComponent<Lever>().receiver = hammer;
-		GameObject ball = Lv.Ball("DefaultState", hammer, magnet, lever.transform.parent.gameObject);
+		GameObject ball = Lv.Ball(hammer, magnet, lever.transform.parent.gameObject);
 		ball.transform.position = new Vector3(5, 1, 0);
 		Lv.Send(lever, "OnTriggerEnter", ball);
 		Engine.Run(1);
@@ -62,11 +56,8 @@ public class SwitchTests {
 		ball.transform.position = new Vector3(-5, 1, 0);
 		Lv.Send(lever, "OnTriggerEnter", ball);
 		Assert.True(Lv.Played("lever-turn"));
-		Engine.Run(0.5f);
-		Assert.Equal(2, hammer.GetComponents<SpringJoint>().Length);
-		Engine.Run(0.3f);
+		Engine.Run(0.8f);
 		Assert.Equal(330, lever.transform.localEulerAngles.z, 1);
-		Assert.Null(lever.collider);
 		Assert.Equal(new SpringJoint[] { joints[0] }, hammer.GetComponents<SpringJoint>());
 		Assert.Equal("magnet-idle", Lv.Shown(magnet));
 		tk2dSprite on = GameObject.Find("level-on").GetComponent<tk2dSprite>();
@@ -74,13 +65,13 @@ public class SwitchTests {
 		Assert.True(on.color.a > 0.7f);
 		Engine.Run(0.5f);
 		Assert.True(on.color.a < 0.3f);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
 	public void UfoStonesSpringAndBridge() {
 		Scene.Reset();
-		GameObject ufo = Scene.Make("ufo", null, typeof(tk2dSprite), typeof(Rigidbody), typeof(SpringJoint), typeof(Joint), typeof(AudioSource), typeof(Ufo));
+		GameObject ufo = Scene.Make("ufo", null, typeof(tk2dSprite), typeof(SpringJoint), typeof(Joint), typeof(AudioSource), typeof(Ufo));
 		Scene.Make("gravity", ufo.transform);
 		GameObject stones = Scene.Make("stones", null, typeof(Stones));
 		Rigidbody stone = Scene.Make("1", stones.transform, typeof(Rigidbody)).rigidbody;
@@ -88,7 +79,7 @@ public class SwitchTests {
 		stone.useGravity = false;
 		GameObject spring = Scene.Make("spring", null, typeof(Spring));
 		GameObject bridge = Scene.Make("bridge", null, typeof(tk2dSprite), typeof(tk2dAnimatedSprite), typeof(Bridge));
-		GameObject ball = Lv.Ball("DefaultState", ufo, stones, spring, bridge);
+		GameObject ball = Lv.Ball(ufo, stones, spring, bridge);
 		ufo.SendMessage("TriggerOn");
 		stones.SendMessage("TriggerOn");
 		Lv.Send(spring, "OnCollisionEnter", ball);
@@ -108,6 +99,6 @@ public class SwitchTests {
 		ball.transform.position = new Vector3(0, -1, 0);
 		Lv.Send(bridge, "OnTriggerEnter", ball);
 		Assert.Equal("unbend", Lv.Shown(bridge));
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 }

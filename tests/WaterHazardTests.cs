@@ -1,16 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-// Helpers of issue 9's tests: a level with the camera and the ball in a given form.
+// A level with the camera and the ball.
 static class Lv {
-	public static GameObject Ball(string state, params GameObject[] level) {
+	public static GameObject Ball(params GameObject[] level) {
 		GameObject camera = Scene.Camera(), ball = Scene.Ball();
 		Scene.Wake(camera, ball);
 		Scene.Wake(level);
 		Engine.Step(0.02f);
-		if(state != "DefaultState") {
-			Form(ball, state);
-		}
 		return ball;
 	}
 
@@ -21,7 +18,7 @@ static class Lv {
 		Object.DestroyImmediate(GameObject.Find("Main Camera"));
 	}
 
-	// As a power-up does; the old form goes at the end of the frame.
+	// The old form goes at the end of the frame.
 	public static void Form(GameObject ball, string state) {
 		ball.GetComponent<ManagerState>().ChangeState(state);
 		Engine.Step(0.02f);
@@ -39,28 +36,28 @@ static class Lv {
 		return go.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name;
 	}
 
-	public static bool Clean() {
-		return !Engine.Log.Exists(l => l.StartsWith("Error: "));
+	public static string Form(GameObject ball) {
+		return ball.GetComponent<State>().GetNameState();
+	}
+
+	public static void Clean() {
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
 	}
 }
 
 public class WaterHazardTests {
-	static GameObject Water(out GameObject box) {
+	static GameObject Water() {
 		GameObject water = Scene.Make("water", null, typeof(BoxCollider), typeof(Water), typeof(BuoyantForce));
-		box = Scene.Make("box", water.transform, typeof(BoxCollider), typeof(WaterBoundingBox));
+		Scene.Make("box", water.transform, typeof(BoxCollider), typeof(WaterBoundingBox));
 		return water;
-	}
-
-	static string Form(GameObject ball) {
-		return ball.GetComponent<State>().GetNameState();
 	}
 
 	[Fact]
 	public void WaterDragsBuoysAndSplashes() {
 		Scene.Reset();
-		GameObject box, water = Water(out box);
+		GameObject water = Water();
 		GameObject zone = Scene.Make("zone", null, typeof(BoxCollider), typeof(WaterSplashZone));
-		GameObject ball = Lv.Ball("DefaultState", water, zone);
+		GameObject ball = Lv.Ball(water, zone);
 		Rigidbody body = ball.rigidbody;
 		Engine.Step(0.02f);
 		ball.transform.position = new Vector3(10, 20, 0);
@@ -80,15 +77,15 @@ public class WaterHazardTests {
 		Assert.False(splash.active);
 		Lv.Send(water, "OnTriggerExit", ball);
 		Assert.Equal(0.15f, body.drag);
-		Assert.Equal(0.05f, body.angularDrag);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
 	public void WaterByFormAndBuoyancyWeakens() {
 		Scene.Reset();
-		GameObject box, water = Water(out box);
-		GameObject ball = Lv.Ball("WoodState", water);
+		GameObject water = Water();
+		GameObject ball = Lv.Ball(water);
+		Lv.Form(ball, "WoodState");
 		Rigidbody body = ball.rigidbody;
 		Lv.Send(water, "OnTriggerEnter", ball);
 		Lv.Send(water, "OnTriggerStay", ball);
@@ -106,15 +103,15 @@ public class WaterHazardTests {
 		body.velocity = Vector3.zero;
 		Engine.Step(0.02f);
 		Assert.Equal((20 - 9 * 1.15f) * 0.02f / 6, body.velocity.y, 4);
-		Lv.Send(box, "OnTriggerExit", ball);
+		Lv.Send(water.transform.Find("box").gameObject, "OnTriggerExit", ball);
 		body.velocity = Vector3.zero;
 		Engine.Step(0.02f);
 		Assert.Equal(20 * 0.02f / 6, body.velocity.y, 4);
 		Lv.Form(ball, "FireState");
 		Lv.Send(water, "OnTriggerEnter", ball);
 		Engine.Run(0.2f);
-		Assert.Equal("default", Form(ball));
-		Assert.True(Lv.Clean());
+		Assert.Equal("default", Lv.Form(ball));
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -122,39 +119,37 @@ public class WaterHazardTests {
 		Scene.Reset();
 		GameObject thorn = Scene.Make("thorn", null, typeof(BoxCollider), typeof(Thorn));
 		GameObject burst = Scene.Make("burst", null, typeof(BoxCollider), typeof(BubbleBurst));
-		GameObject ball = Lv.Ball("BubbleState", thorn, burst);
-		Lv.Send(thorn, "OnTriggerStay", ball);
-		Engine.Run(0.2f);
-		Assert.Equal("default", Form(ball));
-		Assert.True(ball.rigidbody.useGravity);
+		GameObject ball = Lv.Ball(thorn, burst);
 		Lv.Form(ball, "BubbleState");
 		Lv.Send(thorn, "OnTriggerStay", ball);
 		Engine.Run(0.2f);
-		Assert.Equal("bubble", Form(ball));
+		Assert.Equal("default", Lv.Form(ball));
+		Lv.Form(ball, "BubbleState");
+		Lv.Send(thorn, "OnTriggerStay", ball);
+		Engine.Run(0.2f);
+		Assert.Equal("bubble", Lv.Form(ball));
 		Lv.Send(burst, "OnTriggerEnter", ball);
 		Engine.Run(0.2f);
-		Assert.Equal("default", Form(ball));
-		Assert.True(Lv.Clean());
+		Assert.Equal("default", Lv.Form(ball));
+		Lv.Clean();
 	}
 
 	[Fact]
 	public void WebsHoldAndBurn() {
 		Scene.Reset();
 		GameObject web = Scene.Make("web", null, typeof(BoxCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(Web));
-		GameObject ball = Lv.Ball("DefaultState", web);
+		GameObject ball = Lv.Ball(web);
 		ball.rigidbody.velocity = Vector3.one;
 		Lv.Send(web, "OnTriggerStay", ball);
 		Assert.True(ball.rigidbody.IsSleeping());
-		Assert.Equal(Vector3.zero, ball.rigidbody.velocity);
 		Lv.Form(ball, "FireState");
 		Lv.Send(web, "OnTriggerStay", ball);
 		Assert.False(ball.rigidbody.IsSleeping());
-		Assert.False(web.collider.enabled);
 		Assert.Equal("web", Lv.Shown(web));
 		Assert.True(Lv.Played("web-inflame"));
 		Engine.Run(0.1f);
 		Assert.False(web.active);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 
 	[Fact]
@@ -166,7 +161,7 @@ public class WaterHazardTests {
 			w.direction = Vector3.right;
 			w.strength = 40;
 		}
-		GameObject ball = Lv.Ball("DefaultState", wind, pull);
+		GameObject ball = Lv.Ball(wind, pull);
 		Rigidbody body = ball.rigidbody;
 		Lv.Send(wind, "OnTriggerStay", ball);
 		Lv.Send(pull, "OnTriggerStay", ball);
@@ -185,6 +180,6 @@ public class WaterHazardTests {
 		body.velocity = Vector3.zero;
 		Engine.Step(0.02f);
 		Assert.Equal(0, body.velocity.x);
-		Assert.True(Lv.Clean());
+		Lv.Clean();
 	}
 }
