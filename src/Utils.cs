@@ -24,7 +24,7 @@ public class Utils {
 	/// Reads the sound table, &lt;sounds&gt;&lt;sound id="kick-ball" file="blank" sound="true"
 	/// loop="false" threeD="false" maxDistance="500" volume="1"/&gt;...&lt;/sounds&gt;, into clip id -&gt;
 	/// Property. "fullPath" is a Resources path ("sound/blank"), or with AM.external the file:// URL
-	/// of the file in the folder beside the data path. The clips themselves load on first play.
+	/// of the .wav file in the folder beside the data path. The clips themselves load on first play.
 	/// </summary>
 	public static Property LoadFileAMLazy(string path) {
 		Property clips = new Property();
@@ -36,7 +36,7 @@ public class Utils {
 			if(AM.external) {
 				folder = "file://" + Application.dataPath + "/../" + folder;
 			}
-			clip.Add("fullPath", folder + entry.GetValue("@file"));
+			clip.Add("fullPath", folder + entry.GetValue("@file") + (AM.external ? ".wav" : string.Empty));
 			clip.Add("sound", sound);
 			clip.Add("threeD", "true".Equals(entry.GetValue("@threeD")));
 			clip.Add("loop", entry.GetValue("@loop"));

@@ -701,8 +701,10 @@ public class AM : MonoBehaviour
         if (ac != null)
         {
             ac.name = audioClipId;
-            acProp.AddAll(additionalProp);
-            AudioSource audioSource = CreateAudioSource(ac, acProp);
+            Property prop = new Property();
+            prop.AddAll(acProp);
+            prop.AddAll(additionalProp);
+            AudioSource audioSource = CreateAudioSource(ac, prop);
             audioSource.Play();
             return audioSource;
         }
@@ -710,11 +712,11 @@ public class AM : MonoBehaviour
         {
             Property result = mLazyClips.Get<Property>(audioClipId);
             if (result == null) return null;
-            result.AddAll(additionalProp);
             string fullpath = result.Get<string>("fullPath");
 
             if (external)
             {
+                result.AddAll(additionalProp);
                 WWW _www = new WWW(fullpath);
                 result.Add("www", _www);
                 string id = result.Get<string>("id");
@@ -731,7 +733,7 @@ public class AM : MonoBehaviour
                 mClips.Add(audioClipId, result);
                 // The clip was just stored in mClips, so this recursive call takes the loaded
                 // branch and recurses only once.
-                return Play(audioClipId, new Property());
+                return Play(audioClipId, additionalProp);
             }
         }
         return null;
