@@ -68,8 +68,9 @@ public class SoundManager : MonoBehaviour {
 			time = length;
 		}
 		
-		// Restores the target volume, because pause and stop fade the hashed volume to 0.
+		// Restores the target volume, because pause and stop fade the volume to 0.
 		hash["volume"] = volume0;
+		audio.volume = volume0;
 		
 		StartCoroutine(wait(delay, time));
 	}

@@ -63,4 +63,100 @@ public class SoundTests {
 			File.Delete(Path.Combine(dir, "blank.wav"));
 		}
 	}
+
+	[Fact]
+	public void AudioPlaysMutesAndStops() {
+		Scene.Reset();
+		GameObject camera = Scene.Make("camera", null, typeof(Camera), typeof(Audio));
+		camera.tag = "MainCamera";
+		Scene.Wake(camera);
+		AudioClip clip = (AudioClip)Resources.Load("sound/blank");
+		AudioSource once = Audio.Instance.Play(clip, new Property("sound", true));
+		AudioSource loop = Audio.Instance.Play(clip, new Property("loop", true, "id", "l"));
+		Assert.Equal("_audio_", once.transform.parent.name);
+		Assert.Equal(0.1f, loop.volume);
+		Audio.Instance.Allow = false;
+		Assert.Equal(0f, once.volume);
+		Assert.Null(Audio.Instance.Play(clip, new Property()));
+		Audio.Instance.Allow = true;
+		Assert.Equal(1f, once.volume);
+		Engine.Run(0.2f);
+		Assert.True(once == null);
+		Assert.True(loop.isPlaying);
+		Audio.Instance.Stop("blank", new Property("id", "l"));
+		Engine.Step(0.02f);
+		Assert.True(loop == null);
+	}
+
+	static AudioClip Clip(float seconds) {
+		string file = Path.GetTempFileName();
+		BinaryWriter w = new BinaryWriter(File.Create(file));
+		w.Write("RIFF\0\0\0\0WAVEfmt ".ToCharArray());
+		w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(1000); w.Write(1000); w.Write((short)1); w.Write((short)8);
+		w.Write("data".ToCharArray());
+		w.Write((int)(seconds * 1000));
+		w.Close();
+		WWW www = new WWW("file://" + file);
+		File.Delete(file);
+		return www.audioClip;
+	}
+
+	[Fact]
+	public void SoundManagerRepeatsPausesAndStops() {
+		Scene.Reset();
+		GameObject holder = new GameObject("holder");
+		SoundManager sound = SoundManager.create(holder.transform, Clip(1f));
+		int starts = 0, completes = 0;
+		Hashtable h = new Hashtable();
+		h["delay"] = 0.5f; h["fadeTime"] = 0.2f; h["repeat"] = 2; h["destroy"] = true;
+		h["onStart"] = (SoundManagerDelegate)(s => starts++);
+		h["onComplete"] = (SoundManagerDelegate)(s => completes++);
+		sound.play(h);
+		AudioSource a = sound.audio;
+		Engine.Run(0.3f);
+		Assert.False(a.isPlaying);
+		Engine.Run(0.6f);
+		Assert.Equal(1, starts);
+		Assert.True(a.isPlaying);
+		Assert.True(a.volume > 0.99f);
+		Engine.Run(0.8f);
+		Assert.Equal(1, completes);
+		Engine.Run(0.6f);
+		Assert.Equal(2, starts);
+		Engine.Run(1f);
+		Assert.Equal(2, completes);
+		Assert.True(sound == null);
+	}
+
+	// A pause without fadeTime leaves the volume at 0; the later play is heard again.
+	[Fact]
+	public void SoundManagerPauseGoesOnAndStopFades() {
+		Scene.Reset();
+		SoundManager sound = SoundManager.create(new GameObject("holder").transform, Clip(1f));
+		int completes = 0;
+		Hashtable h = new Hashtable();
+		h["onComplete"] = (SoundManagerDelegate)(s => completes++);
+		sound.play(h);
+		AudioSource a = sound.audio;
+		Engine.Run(0.4f);
+		sound.pause();
+		Engine.Run(0.5f);
+		Assert.False(a.isPlaying);
+		sound.play();
+		Engine.Step(0.02f);
+		Assert.Equal(0.4f, a.time, 2);
+		Assert.Equal(1f, a.volume);
+		Engine.Run(0.7f);
+		Assert.Equal(1, completes);
+		h["fadeTime"] = 0.2f;
+		h["destroy"] = true;
+		sound.play(h);
+		Engine.Run(0.3f);
+		sound.stop();
+		Engine.Run(0.1f);
+		Assert.InRange(a.volume, 0.1f, 0.9f);
+		Engine.Run(0.2f);
+		Assert.Equal(2, completes);
+		Assert.True(sound == null);
+	}
 }
