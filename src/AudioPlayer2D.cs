@@ -19,4 +19,8 @@ public class AudioPlayer2D : MonoBehaviour {
 		}
 	}
 
+	void OnComplete_Play()
+	{
+	}
+
 }

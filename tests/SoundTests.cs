@@ -159,4 +159,57 @@ public class SoundTests {
 		Assert.Equal(2, completes);
 		Assert.True(sound == null);
 	}
+
+	static T Player<T>(string name, params System.Type[] more) where T : Component {
+		GameObject go = Scene.Make(name, null, more);
+		go.AddComponent(typeof(T).Name);
+		return go.GetComponent<T>();
+	}
+
+	[Fact]
+	public void PlayersPlayAgainAfterLengthAndPause() {
+		Scene.Reset();
+		AudioPlayer player = Player<AudioPlayer>("player");
+		player.soundNameList = new string[] { "splash" };
+		player.min = player.max = 0.5f;
+		AudioPlayerRandom random = Player<AudioPlayerRandom>("random");
+		random.soundNameList = new string[] { "kick-ball" };
+		random.min = random.max = 0.5f;
+		Scene.Wake(player.gameObject, random.gameObject);
+		Engine.Step(0.02f);
+		Assert.NotNull(Source("kick-ball"));
+		Engine.Run(0.54f);
+		Assert.NotNull(Source("splash"));
+		Assert.Null(Source("kick-ball"));
+		Engine.Run(0.1f);
+		Assert.NotNull(Source("kick-ball"));
+		random.Reset();
+		Engine.Run(0.5f);
+		Assert.NotNull(Source("splash"));
+		Engine.Run(1f);
+		Assert.Null(Source("kick-ball"));
+	}
+
+	[Fact]
+	public void Players2DAnd3D() {
+		Scene.Reset();
+		AudioPlayer2D once = Player<AudioPlayer2D>("once");
+		once.soundName = "splash";
+		once.loop = false;
+		AudioPlayer2D loop = Player<AudioPlayer2D>("loop");
+		loop.soundName = "kick-ball";
+		AudioPlayer3D ufo = Player<AudioPlayer3D>("ufo", typeof(Ufo));
+		ufo.soundName = "wick";
+		ufo.maxDistance = 100;
+		ufo.transform.position = new Vector3(5, 6, 7);
+		Scene.Wake(once.gameObject, loop.gameObject, ufo.gameObject);
+		Engine.Run(0.5f);
+		Assert.Null(Source("splash"));
+		Assert.True(Source("kick-ball").audio.loop);
+		AudioSource wick = Source("ufo").audio;
+		Assert.True(wick.loop);
+		Assert.Equal(100f, wick.maxDistance);
+		Assert.Equal(new Vector3(5, 6, 0), wick.transform.position);
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+	}
 }
