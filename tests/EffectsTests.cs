@@ -67,4 +67,87 @@ public class EffectsTests {
 		Assert.Equal(0f, flash.GetComponent<tk2dSprite>().scale.x);
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
 	}
+
+	class Receiver : MonoBehaviour {
+		public object got;
+
+		void OnMove_Complete(object props) { got = props; }
+	}
+
+	static GameObject Path<T>(string name, float x, params Vector3[] nodes) where T : Component {
+		GameObject go = Scene.Make(name, null, typeof(T));
+		go.transform.position = new Vector3(x, 0, 0);
+		typeof(T).GetField("pathName").SetValue(go.GetComponent<T>(), name);
+		typeof(T).GetField("nodes").SetValue(go.GetComponent<T>(), new System.Collections.Generic.List<Vector3>(nodes));
+		return go;
+	}
+
+	static void Near(Vector3 want, GameObject go) {
+		Assert.InRange(Vector3.Distance(want, go.transform.position), 0, 0.05f);
+	}
+
+	static float Z(GameObject go) {
+		return go.transform.eulerAngles.z;
+	}
+
+	[Fact]
+	public void Motion() {
+		Scene.Reset();
+		GameObject camera = Scene.Make("camera", null, typeof(Camera));
+		camera.tag = "MainCamera";
+		GameObject scale = Scene.Make("scale", null, typeof(tk2dSprite), typeof(ScaleModifier), typeof(RandomRotate));
+		GameObject bob = Scene.Make("bob", null, typeof(MoveModifier));
+		bob.GetComponent<MoveModifier>().speed = 1.2f;
+		GameObject spin = Scene.Make("spin", null, typeof(RotateModifier));
+		spin.GetComponent<RotateModifier>().time = 2.4f;
+		GameObject turn = Scene.Make("turn", null, typeof(Rotateable));
+		GameObject swing = Scene.Make("swing", null, typeof(SwingingModifier));
+		GameObject left = Scene.Make("left", null, typeof(HandLeft));
+		GameObject right = Scene.Make("right", null, typeof(HandRight));
+		GameObject move = Scene.Make("move", null, typeof(Moveable3));
+		Receiver receiver = move.AddComponent<Receiver>();
+		GameObject drag = Scene.Make("drag", null, typeof(BoxCollider), typeof(Dragable));
+		drag.transform.position = new Vector3(100, 50, 0);
+		GameObject other = Scene.Make("other", null, typeof(Dragable));
+		GameObject byPath = Scene.Make("by-path", null, typeof(MoveByPath));
+		byPath.GetComponent<MoveByPath>().pathList = new string[] { "a", "b" };
+		byPath.GetComponent<MoveByPath>().time = 1;
+		GameObject byChild = Scene.Make("by-child", null, typeof(MoveByPathChild));
+		byChild.GetComponent<MoveByPathChild>().pathList = new string[] { "c" };
+		byChild.GetComponent<MoveByPathChild>().time = 1;
+		Scene.Wake(camera, scale, bob, spin, turn, swing, left, right, move, drag, other, byPath, byChild,
+			Path<iTweenPath>("a", 0, Vector3.zero, new Vector3(10, 0, 0)), Path<iTweenPath>("b", 0, new Vector3(10, 0, 0), new Vector3(10, 10, 0)),
+			Path<iTweenPathChild>("c", 100, Vector3.zero, new Vector3(0, 10, 0)));
+		scale.GetComponent<ScaleModifier>().Scale(Vector3.zero, new Vector3(2, 2, 2), 1.2f);
+		turn.GetComponent<Rotateable>().Rotate(2.4f, 1);
+		Property props = new Property();
+		move.GetComponent<Moveable3>().Move(0.5f, new Vector3(5, 5, 0), iTween.EaseType.linear, move, props);
+		Input.AddTouch(new Touch(new Vector2(612, 434), TouchPhase.Began));
+		Engine.Step(0.02f);
+		Input.AddTouch(new Touch(new Vector2(622, 444), TouchPhase.Moved));
+		Engine.Run(0.58f);
+		Assert.InRange(scale.GetComponent<tk2dSprite>().scale.x, 0.95f, 1.05f);
+		Assert.InRange(Z(scale), 0, 359);
+		Assert.InRange(Mathf.Abs(bob.transform.position.y), 0.25f, 1);
+		Assert.InRange(Z(spin), 85, 95);
+		Assert.InRange(Z(turn), 265, 275);
+		Near(new Vector3(0, 0.3f, 0), swing);
+		Near(new Vector3(0, 0.3f, 0), left);
+		Near(new Vector3(12.03644f, 2.985205f, -0.5f), right);
+		Near(new Vector3(5, 5, 0), move);
+		Assert.Same(props, receiver.got);
+		Near(new Vector3(110, 60, 0), drag);
+		Near(Vector3.zero, other);
+		spin.GetComponent<RotateModifier>().Stop();
+		turn.GetComponent<Rotateable>().Stop();
+		Engine.Run(0.9f);
+		Assert.InRange(Z(spin), 85, 95);
+		Assert.InRange(Z(turn), 265, 275);
+		Assert.InRange(swing.transform.position.y, 0.2f, 0.29f);
+		Near(new Vector3(0, 0.15f, 0), left);
+		Assert.InRange(byPath.transform.position.y, 4, 5);
+		Assert.Equal(10f, byPath.transform.position.x);
+		Assert.Equal(100f, byChild.transform.position.x);
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+	}
 }
