@@ -150,4 +150,53 @@ public class EffectsTests {
 		Assert.Equal(100f, byChild.transform.position.x);
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
 	}
+
+	static string Shown(GameObject go) {
+		return go.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name;
+	}
+
+	[Fact]
+	public void Animations() {
+		Scene.Reset();
+		GameObject camera = Scene.Make("camera", null, typeof(Camera));
+		camera.tag = "MainCamera";
+		GameObject[] anims = new GameObject[3];
+		for(int i = 0; i < 3; i++) {
+			anims[i] = Scene.Make("anim", null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), i == 0 ? typeof(RandomAnimation) : typeof(RandomAnimationWithSound));
+			RandomAnimation anim = anims[i].GetComponent<RandomAnimation>();
+			anim.animationNameList = new string[] { "a", "b" };
+			anim.min = anim.max = 0.5f;
+		}
+		anims[1].GetComponent<RandomAnimationWithSound>().insideCameraView = true;
+		anims[1].GetComponent<RandomAnimationWithSound>().soundId = "splash";
+		anims[2].GetComponent<RandomAnimationWithSound>().insideCameraView = true;
+		anims[2].GetComponent<RandomAnimationWithSound>().soundId = "kick-ball";
+		anims[2].transform.position = new Vector3(5000, 0, 0);
+		GameObject frame = Scene.Make("frame", null, typeof(tk2dSprite), typeof(tk2dAnimatedSprite), typeof(RandomFrameAnimation));
+		GameObject coin = Scene.Make("coin", null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(Coin));
+		GameObject bonus = Scene.Make("wood", null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(BonusAnimation));
+		GameObject fbx = Scene.Make("fbx", null, typeof(Animation), typeof(FBX));
+		Scene.Wake(camera, anims[0], anims[1], anims[2], frame, coin, bonus, fbx);
+		Engine.Run(0.6f);
+		Assert.Contains(Shown(anims[0]), new[] { "a", "b" });
+		Assert.Contains(Shown(anims[2]), new[] { "a", "b" });
+		Assert.NotNull(AM.Instance.transform.FindChild("splash"));
+		Assert.Null(AM.Instance.transform.FindChild("kick-ball"));
+		Assert.Equal("frame", Shown(frame));
+		anims[0].GetComponent<tk2dSprite>().SetSprite("");
+		Engine.Run(0.6f);
+		Assert.Contains(Shown(anims[0]), new[] { "a", "b" });
+		Engine.Run(6f);
+		Assert.Equal("coin", Shown(coin));
+		Assert.Equal("icon-wood", Shown(bonus));
+		foreach(GameObject go in new GameObject[] { coin, fbx }) {
+			go.SendMessage("OnBecameInvisible");
+		}
+		Assert.False(coin.GetComponent<tk2dSpriteAnimator>().enabled);
+		foreach(GameObject go in new GameObject[] { coin, fbx }) {
+			go.SendMessage("OnBecameVisible");
+		}
+		Assert.True(coin.GetComponent<tk2dSpriteAnimator>().enabled);
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+	}
 }
