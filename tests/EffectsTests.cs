@@ -199,4 +199,63 @@ public class EffectsTests {
 		Assert.True(coin.GetComponent<tk2dSpriteAnimator>().enabled);
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
 	}
+
+	[Fact]
+	public void SpawnersAndSceneHelpers() {
+		Scene.Reset();
+		GameObject zone = Scene.Make("zone", null, typeof(BoxCollider), typeof(BubbleZone));
+		zone.GetComponent<BoxCollider>().size = new Vector3(10, 2, 1);
+		GameObject rain = Scene.Make("rain", null, typeof(Rain));
+		Rain r = rain.GetComponent<Rain>();
+		r.delayMin = r.delayMax = 0.1f;
+		r.timeFallOneDropMin = r.timeFallOneDropMax = 0.5f;
+		Scene.Make("point1", rain.transform).transform.position = new Vector3(10, 5, 0);
+		Scene.Make("point2", rain.transform).transform.position = new Vector3(20, 5, 0);
+		GameObject decorParent = Scene.Make("decor-before-ball", null);
+		GameObject ground = Scene.Make("ground", null, typeof(DecorGenerator));
+		ground.GetComponent<DecorGenerator>().spriteList = new System.Collections.Generic.List<string> { "stone" };
+		for(int i = 0; i < 9; i++) {
+			GameObject piece = Scene.Make("piece", ground.transform, typeof(tk2dSprite));
+			piece.GetComponent<tk2dSprite>().scale = new Vector3(i == 8 ? 100 : 200, 10, 1);
+			piece.transform.position = new Vector3(i * 200, 7, 3);
+		}
+		GameObject keep = Scene.Make("keep", null, typeof(Indestructible), typeof(Rigidbody), typeof(RigidbodySleep));
+		GameObject child = Scene.Make("child", keep.transform);
+		Scene.Wake(zone, rain, decorParent, ground, keep);
+		Engine.Run(0.32f);
+		Transform drop = rain.transform.FindChild("drop(Clone)");
+		Assert.InRange(drop.position.y, 5.5f, 31);
+		Assert.Equal(10f, drop.position.x);
+		Engine.Run(0.34f);
+		Assert.Equal(21f, AM.Instance.transform.FindChild("drop-break").audio.maxDistance);
+		Engine.Run(0.1f);
+		Assert.False(drop.gameObject.active);
+		Engine.Run(0.14f);
+		Assert.True(drop.gameObject.active);
+		Assert.InRange(decorParent.transform.childCount, 1, 8);
+		foreach(Transform decor in decorParent.transform) {
+			Assert.True(decor.position.x % 200 == 0 && decor.position.x < 1600 && decor.position.y == 7 && decor.position.z == 0);
+			Assert.Equal("stone", Shown(decor.gameObject));
+		}
+		Assert.Equal(0.3f, keep.rigidbody.sleepVelocity);
+		Assert.Equal(0.29f, keep.rigidbody.sleepAngularVelocity);
+		Transform burst = null;
+		for(int i = 0; i < 400 && burst == null; i++) {
+			Engine.Step(0.02f);
+			foreach(Transform bubble in zone.transform) {
+				if(bubble.gameObject.active && Shown(bubble.FindChild("animation").gameObject) == "bubble-break") burst = bubble;
+			}
+		}
+		Assert.Equal(1f, burst.position.y, 3);
+		Assert.NotNull(AM.Instance.transform.FindChild("bubble-break"));
+		Engine.Run(0.1f);
+		Assert.False(burst.gameObject.active);
+		Assert.Equal(Vector3.zero, burst.FindChild("animation").GetComponent<tk2dSprite>().scale);
+		Application.LoadLevel("intro");
+		Engine.Step(0.02f);
+		Assert.True(zone == null);
+		Assert.False(keep == null);
+		Assert.False(child == null);
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+	}
 }
