@@ -8,6 +8,10 @@ public class SoundTests {
 		return GameObject.Find("_AM_").transform.FindChild(name);
 	}
 
+	static void NoError() {
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+	}
+
 	[Fact]
 	public void AmPlaysLoopsAndStopsById() {
 		Scene.Reset();
@@ -23,10 +27,10 @@ public class SoundTests {
 		AM.Instance.Stop("kick-ball", new Property("id", "loop"));
 		Engine.Step(0.02f);
 		Assert.Null(Source("loop"));
-		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+		NoError();
 	}
 
-	// Options of one play are not kept for the next play of that clip.
+	// The options of one play are not kept for the next play of that clip.
 	[Fact]
 	public void AmOptionsRules() {
 		Scene.Reset();
@@ -42,25 +46,24 @@ public class SoundTests {
 		Assert.Null(AM.Instance.Play("no-such-sound"));
 		AM.Instance.StopAll();
 		Engine.Step(0.02f);
-		Assert.Equal(0, GameObject.Find("_AM_").transform.childCount);
+		Assert.Equal(0, AM.Instance.transform.childCount);
 	}
 
 	[Fact]
 	public void AmExternalLoadsFromFileUrl() {
 		Scene.Reset();
-		string dir = Path.Combine(Application.dataPath, "..", "sound");
-		Directory.CreateDirectory(dir);
-		File.Copy(Path.Combine(Application.dataPath, "Resources", "sound", "blank.wav"), Path.Combine(dir, "blank.wav"), true);
+		string file = Path.Combine(Application.dataPath, "../sound/blank.wav");
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		File.Copy(Path.Combine(Application.dataPath, "Resources/sound/blank.wav"), file, true);
 		AM.external = true;
 		try {
 			Assert.Null(AM.Instance.Play("rolling"));
 			Engine.Step(0.02f);
-			Transform rolling = Source("rolling");
-			Assert.True(rolling.audio.isPlaying);
-			Assert.Equal(0.1f, rolling.audio.clip.length, 3);
+			Assert.True(Source("rolling").audio.isPlaying);
+			Assert.Equal(0.1f, Source("rolling").audio.clip.length, 3);
 		} finally {
 			AM.external = false;
-			File.Delete(Path.Combine(dir, "blank.wav"));
+			File.Delete(file);
 		}
 	}
 
@@ -88,37 +91,31 @@ public class SoundTests {
 		Assert.True(loop == null);
 	}
 
-	static AudioClip Clip(float seconds) {
+	// A clip of 1 s: the blank one at a tenth of its byte rate.
+	static AudioClip Clip() {
+		byte[] b = File.ReadAllBytes(Path.Combine(Application.dataPath, "Resources/sound/blank.wav"));
+		b[28] = 0x20;
+		b[29] = 3;
 		string file = Path.GetTempFileName();
-		BinaryWriter w = new BinaryWriter(File.Create(file));
-		w.Write("RIFF\0\0\0\0WAVEfmt ".ToCharArray());
-		w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(1000); w.Write(1000); w.Write((short)1); w.Write((short)8);
-		w.Write("data".ToCharArray());
-		w.Write((int)(seconds * 1000));
-		w.Close();
+		File.WriteAllBytes(file, b);
 		WWW www = new WWW("file://" + file);
 		File.Delete(file);
 		return www.audioClip;
 	}
 
 	[Fact]
-	public void SoundManagerRepeatsPausesAndStops() {
+	public void SoundManagerRepeats() {
 		Scene.Reset();
-		GameObject holder = new GameObject("holder");
-		SoundManager sound = SoundManager.create(holder.transform, Clip(1f));
-		int starts = 0, completes = 0;
-		Hashtable h = new Hashtable();
-		h["delay"] = 0.5f; h["fadeTime"] = 0.2f; h["repeat"] = 2; h["destroy"] = true;
-		h["onStart"] = (SoundManagerDelegate)(s => starts++);
-		h["onComplete"] = (SoundManagerDelegate)(s => completes++);
-		sound.play(h);
+		SoundManager sound = SoundManager.create(new GameObject("holder").transform, Clip());
 		AudioSource a = sound.audio;
+		int starts = 0, completes = 0;
+		sound.play(new Hashtable { { "delay", 0.5f }, { "fadeTime", 0.2f }, { "repeat", 2 }, { "destroy", true },
+			{ "onStart", (SoundManagerDelegate)(s => starts++) }, { "onComplete", (SoundManagerDelegate)(s => completes++) } });
 		Engine.Run(0.3f);
 		Assert.False(a.isPlaying);
 		Engine.Run(0.6f);
 		Assert.Equal(1, starts);
-		Assert.True(a.isPlaying);
-		Assert.True(a.volume > 0.99f);
+		Assert.True(a.isPlaying && a.volume > 0.99f);
 		Engine.Run(0.8f);
 		Assert.Equal(1, completes);
 		Engine.Run(0.6f);
@@ -128,16 +125,15 @@ public class SoundTests {
 		Assert.True(sound == null);
 	}
 
-	// A pause without fadeTime leaves the volume at 0; the later play is heard again.
+	// A pause without fadeTime sets the volume to 0; the later play is heard again.
 	[Fact]
 	public void SoundManagerPauseGoesOnAndStopFades() {
 		Scene.Reset();
-		SoundManager sound = SoundManager.create(new GameObject("holder").transform, Clip(1f));
-		int completes = 0;
-		Hashtable h = new Hashtable();
-		h["onComplete"] = (SoundManagerDelegate)(s => completes++);
-		sound.play(h);
+		SoundManager sound = SoundManager.create(new GameObject("holder").transform, Clip());
 		AudioSource a = sound.audio;
+		int completes = 0;
+		Hashtable h = new Hashtable { { "onComplete", (SoundManagerDelegate)(s => completes++) } };
+		sound.play(h);
 		Engine.Run(0.4f);
 		sound.pause();
 		Engine.Run(0.5f);
@@ -160,19 +156,13 @@ public class SoundTests {
 		Assert.True(sound == null);
 	}
 
-	static T Player<T>(string name, params System.Type[] more) where T : Component {
-		GameObject go = Scene.Make(name, null, more);
-		go.AddComponent(typeof(T).Name);
-		return go.GetComponent<T>();
-	}
-
 	[Fact]
 	public void PlayersPlayAgainAfterLengthAndPause() {
 		Scene.Reset();
-		AudioPlayer player = Player<AudioPlayer>("player");
+		AudioPlayer player = Scene.Make("player", null, typeof(AudioPlayer)).GetComponent<AudioPlayer>();
 		player.soundNameList = new string[] { "splash" };
 		player.min = player.max = 0.5f;
-		AudioPlayerRandom random = Player<AudioPlayerRandom>("random");
+		AudioPlayerRandom random = Scene.Make("random", null, typeof(AudioPlayerRandom)).GetComponent<AudioPlayerRandom>();
 		random.soundNameList = new string[] { "kick-ball" };
 		random.min = random.max = 0.5f;
 		Scene.Wake(player.gameObject, random.gameObject);
@@ -193,16 +183,16 @@ public class SoundTests {
 	[Fact]
 	public void Players2DAnd3D() {
 		Scene.Reset();
-		AudioPlayer2D once = Player<AudioPlayer2D>("once");
-		once.soundName = "splash";
-		once.loop = false;
-		AudioPlayer2D loop = Player<AudioPlayer2D>("loop");
-		loop.soundName = "kick-ball";
-		AudioPlayer3D ufo = Player<AudioPlayer3D>("ufo", typeof(Ufo));
-		ufo.soundName = "wick";
-		ufo.maxDistance = 100;
+		GameObject once = Scene.Make("once", null, typeof(AudioPlayer2D));
+		once.GetComponent<AudioPlayer2D>().soundName = "splash";
+		once.GetComponent<AudioPlayer2D>().loop = false;
+		GameObject loop = Scene.Make("loop", null, typeof(AudioPlayer2D));
+		loop.GetComponent<AudioPlayer2D>().soundName = "kick-ball";
+		GameObject ufo = Scene.Make("ufo", null, typeof(Ufo), typeof(AudioPlayer3D));
+		ufo.GetComponent<AudioPlayer3D>().soundName = "wick";
+		ufo.GetComponent<AudioPlayer3D>().maxDistance = 100;
 		ufo.transform.position = new Vector3(5, 6, 7);
-		Scene.Wake(once.gameObject, loop.gameObject, ufo.gameObject);
+		Scene.Wake(once, loop, ufo);
 		Engine.Run(0.5f);
 		Assert.Null(Source("splash"));
 		Assert.True(Source("kick-ball").audio.loop);
@@ -210,6 +200,6 @@ public class SoundTests {
 		Assert.True(wick.loop);
 		Assert.Equal(100f, wick.maxDistance);
 		Assert.Equal(new Vector3(5, 6, 0), wick.transform.position);
-		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
+		NoError();
 	}
 }
