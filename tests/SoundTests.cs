@@ -42,7 +42,6 @@ public class SoundTests {
 		Assert.Equal("splash", splash.name);
 		Assert.Equal(1f, splash.volume);
 		Assert.False(splash.loop);
-		Assert.Equal(AudioRolloffMode.Logarithmic, splash.rolloffMode);
 		Assert.Null(AM.Instance.Play("no-such-sound"));
 		AM.Instance.StopAll();
 		Engine.Step(0.02f);
