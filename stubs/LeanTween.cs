@@ -41,7 +41,7 @@ public class LeanTween : MonoBehaviour {
 	// Turns each axis the shortest way round to the given angles.
 	public static int rotate(GameObject gameObject, Vector3 to, float time, params object[] options) {
 		Vector3 from = gameObject.transform.eulerAngles;
-		return Launch(gameObject, "rotate", from, new Vector3(Closest(from.x, to.x), Closest(from.y, to.y), Closest(from.z, to.z)), time, options).mId;
+		return Launch(gameObject, "rotate", from, new Vector3(iTween.Closest(from.x, to.x), iTween.Closest(from.y, to.y), iTween.Closest(from.z, to.z)), time, options).mId;
 	}
 
 	// Sends callOnUpdate with each value to the tweened object.
@@ -82,15 +82,6 @@ public class LeanTween : MonoBehaviour {
 			tween.mRepeat = (int)tween.mOptions["repeat"];
 		tween.mLoops = tween.mOptions.Contains("repeat") || LeanTweenType.pingPong.Equals(tween.mOptions["loopType"]);
 		return tween;
-	}
-
-	private static float Closest(float from, float to) {
-		float d = (to - from) % 360f;
-		if (d > 180f)
-			d -= 360f;
-		else if (d < -180f)
-			d += 360f;
-		return from + d;
 	}
 
 	private void Dispose() {

@@ -107,7 +107,7 @@ public class iTween : MonoBehaviour {
 		return tween;
 	}
 
-	private static float Closest(float from, float to) {
+	internal static float Closest(float from, float to) {
 		float d = (to - from) % 360f;
 		if (d > 180f)
 			d -= 360f;
