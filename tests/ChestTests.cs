@@ -11,9 +11,6 @@ public class ChestTests {
 		}
 		GameObject ball = Lv.Ball(diamonds);
 		Transform box = Camera.main.transform.Find("Anchor (UpperLeft)/diamond");
-		foreach(Transform slot in box) {
-			slot.Find("diamond").gameObject.AddComponent<ScaleModifier>();
-		}
 		Lv.Send(diamonds[0], "OnTriggerEnter", ball);
 		Lv.Send(diamonds[0], "OnTriggerEnter", ball);
 		Assert.True(Lv.Played("diamond-take"));

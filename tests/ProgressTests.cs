@@ -13,9 +13,6 @@ public class ProgressTests {
 		LevelLoaderTests.Enter("cave-7");
 		PlayerPreference.CurrentLevel = 7;
 		GameObject camera = Scene.Camera();
-		for(int i = 1; i <= 3; i++) {
-			camera.transform.Find("Anchor (UpperLeft)/diamond/" + i + "/diamond").gameObject.AddComponent<ScaleModifier>();
-		}
 		Scene.Wake(camera);
 		Engine.Step(0.02f);
 		GameObject diamond = GameObject.Find("/camera/Anchor (UpperLeft)/diamond");

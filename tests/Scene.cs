@@ -46,7 +46,7 @@ public static class Scene {
 		camera.GetComponent<FollowCamera>().boundingBox = box;
 		GameObject diamond = Make("diamond", Make("Anchor (UpperLeft)", camera.transform).transform, typeof(DiamondContainer));
 		for(int i = 1; i <= 3; i++) {
-			Make("diamond", Make(i.ToString(), diamond.transform).transform, typeof(tk2dSprite));
+			Make("diamond", Make(i.ToString(), diamond.transform).transform, typeof(tk2dSprite), typeof(ScaleModifier));
 		}
 		return camera;
 	}
