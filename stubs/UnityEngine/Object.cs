@@ -87,12 +87,6 @@ namespace UnityEngine
 
 		public override string name {
 			get { return mGameObject.name; }
-			set { mGameObject.name = value; }
-		}
-
-		public string tag {
-			get { return mGameObject.tag; }
-			set { mGameObject.tag = value; }
 		}
 
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
@@ -102,7 +96,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { mGameObject.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { mGameObject.SendMessage(methodName, value, options); }
 	}
 

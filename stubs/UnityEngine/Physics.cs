@@ -19,15 +19,13 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Ray(Vector3 origin) { this.origin = origin; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -47,16 +45,15 @@ namespace UnityEngine
 				if(d > nearest || hitInfo.collider != null && d == nearest) continue;
 				nearest = d;
 				hitInfo.collider = c;
-				hitInfo.point = new Vector3(o.x, o.y, o.z + d);
 			}
 			return hitInfo.collider != null;
 		}
 
 		// As Unity 4 does, tests the colliders' bounds.
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1)
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
 			List<Collider> result = new List<Collider>();
-			foreach(Collider c in Colliders(layerMask)) {
+			foreach(Collider c in Colliders(-1)) {
 				Vector3 min = c.bounds.min, max = c.bounds.max;
 				Vector3 p = new Vector3(Math.Clamp(position.x, min.x, max.x), Math.Clamp(position.y, min.y, max.y), Math.Clamp(position.z, min.z, max.z));
 				if((p - position).sqrMagnitude <= radius * radius) result.Add(c);
@@ -79,7 +76,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 
 	[Flags]
 	public enum RigidbodyConstraints { FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32 }
@@ -102,20 +99,20 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			if(isKinematic) return;
-			if(mode == ForceMode.Force || mode == ForceMode.Acceleration) force *= Time.fixedDeltaTime;
+			if(mode == ForceMode.Force) force *= Time.fixedDeltaTime;
 			if(mode == ForceMode.Force || mode == ForceMode.Impulse) force /= mass;
 			velocity += force;
 			if((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			mSleeping = false;
 		}
 
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
+		public void AddForce(float x, float y, float z)
 		{
-			AddForce(new Vector3(x, y, z), mode);
+			AddForce(new Vector3(x, y, z));
 		}
 
 		// Away from the centre (lowered by upwardsModifier), falling off linearly to nothing at the radius.
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
 		{
 			Vector3 position = transform.position;
 			float distance = Vector3.Distance(position, explosionPosition);

@@ -11,12 +11,10 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		private Color mStartColor = Color.white;
-		private Color mEndColor = Color.white;
 
 		public void SetColors(Color start, Color end)
 		{
 			mStartColor = start;
-			mEndColor = end;
 		}
 	}
 

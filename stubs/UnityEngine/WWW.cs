@@ -6,18 +6,13 @@ namespace UnityEngine
 	public class WWW
 	{
 		public bool isDone { get { return true; } }
-		public string error { get; private set; }
 		public AudioClip audioClip { get; private set; }
 
 		public WWW(string url)
 		{
 			byte[] bytes = new byte[0];
 			string path = url.StartsWith("file://") ? url.Substring("file://".Length) : null;
-			if(path == null)
-				error = "Only file:// URLs can be read: " + url;
-			else if(!File.Exists(path))
-				error = "Couldn't open file " + path;
-			else
+			if(path != null && File.Exists(path))
 				bytes = File.ReadAllBytes(path);
 			audioClip = AudioClip.FromFile(Path.GetFileNameWithoutExtension(path ?? url), bytes);
 		}
