@@ -167,11 +167,12 @@ public class BallTests {
 				Assert.True(Plays(shown));
 				Assert.StartsWith(i < 500 ? "default-" : "gum-", shown);
 			}
+			if (shown != last && !last.EndsWith("-idle"))
+				Assert.EndsWith("-idle", shown);
 			last = shown;
 		}
 		// One every 1.5 to 3.5 s over 20 s, each back to its idle.
 		Assert.InRange(plays, 6, 13);
-		Assert.EndsWith("-idle", last);
 	}
 
 	[Fact]
