@@ -17,7 +17,6 @@ public class AudioPlayer3D : MonoBehaviour {
 		string id = nameObjectAsSoundId ? this.gameObject.name : string.Empty;
 		AudioSource audioSource = AM.Instance.Play(soundName, new Property(
 			"loop", "true", 
-			"threeD", true,
 			"position", new Vector3(this.transform.position.x, this.transform.position.y, 0), 
 			"maxDistance", maxDistance,
 			"id", id));

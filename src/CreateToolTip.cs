@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Shows the tooltip of "textId": it moves from "initialPosition" to "targetPosition", then each
-/// page ("textId" alone, or textId + 1 ... textId + "size") is typed a letter at a time and turned
-/// by a tap. The listeners under the ToolTip_ keys get each step with a Property of "id" = textId.
+/// page ("textId" alone for a "size" of 1 or none, else textId + 1 ... textId + "size") is typed a
+/// letter at a time and turned by a tap. The listeners under the ToolTip_ keys get each step with a
+/// Property of "id" = textId.
 /// </summary>
 public class CreateToolTip : CustomAction {
 
@@ -38,6 +39,9 @@ public class CreateToolTip : CustomAction {
 		RiseOtherObjects("ToolTip_OnShow_Complete", args);
 
 		int size = property.Get<int>("size");
+		if(size < 2) {
+			size = 0;
+		}
 		for(int page = (size > 0) ? 1 : 0; page <= size; page++) {
 			string text = L10n.Get((size > 0) ? textId + page : textId);
 			RiseOtherObjects("ToolTip_OnType_Start", args);

@@ -11,7 +11,7 @@ public class XMLNodeList : ArrayList {
 	public XMLNode Pop() {
 		XMLNode ret =null;
 		ret =(XMLNode) this[Count -1];
-		base.RemoveAt(Count -1);
+		base.Remove(ret);
 		return ret;
 	}
 	

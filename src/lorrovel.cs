@@ -138,7 +138,7 @@ public class SequenceActionHelper : MonoBehaviour
     public static void CreateToolTipForMagic(string tipId, int sizeTip) {
         Property sketchProperty = new Property();
         sketchProperty.Add("nameToolTip", tipId);
-        sketchProperty.Add("sizeTip", sizeTip);
+        sketchProperty.Add("size", sizeTip);
         CreateToolTipForMagic(tipId, sketchProperty);
     }
 

@@ -55,6 +55,12 @@ public class BonusTests {
 			Assert.Equal(name + "-gray", gray.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name);
 			Assert.Equal(0.04f, gray.position.z - Stack(name).position.z, 4);
 		}
+		Transform top = Top("fire");
+		for (int i = 0; i < 2; i++) {
+			top.GetComponent<tk2dSprite>().SetSprite("fire-gray");
+			Engine.Run(7.2f);
+			Assert.Equal("icon-fire", top.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name);
+		}
 		Assert.Equal(265, mZone.Find("background").GetComponent<tk2dSlicedSprite>().dimensions.x);
 		BoxCollider box = (BoxCollider)mZone.collider;
 		Assert.Equal(12.4f, box.size.x, 4);

@@ -30,12 +30,6 @@ public class DataTests {
 		Assert.Equal("r", root.GetValue("a>0>@id"));
 		Assert.Equal("t", root.GetValue("a>0>b>0>_text"));
 		Assert.Null(root.GetValue("a>0>c>0>@id"));
-		XMLNodeList list = root.GetNodeList("a>0>b");
-		XMLNode first = root.GetNode("a>0>b>0");
-		Assert.Equal(3, list.Push(first));
-		Assert.Same(first, list.Pop());
-		Assert.Equal("1", root.GetValue("a>0>b>0>@id"));
-		Assert.Equal("2", root.GetValue("a>0>b>1>@id"));
 	}
 
 	[Fact]

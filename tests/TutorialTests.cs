@@ -203,6 +203,12 @@ public class TutorialTests {
 		Engine.Run(3f);
 		Assert.Equal(L10n.Get("magic-barrel-excellent"), Tip().text);
 		FingerGestures.Tap(Vector2.zero);
+		SequenceActionHelper.CreateToolTipForMagic("magic-1-", 3);
+		for (int page = 1; page <= 3; page++) {
+			Engine.Run(3f);
+			Assert.Equal(L10n.Get("magic-1-" + page), Tip().text);
+			FingerGestures.Tap(Vector2.zero);
+		}
 		Engine.Step(0.02f);
 		Assert.Null(GameObject.Find("tooltip(Clone)"));
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error: "));
