@@ -14,7 +14,7 @@ public class AudioPlayer2D : MonoBehaviour {
 	{
 		// The loop flag travels in the property as the string "true" or "false".
 		AudioSource audioSource = AM.Instance.Play(soundName, new Property("loop", loop ? "true" : "false"));
-		if(!loop) {
+		if(!loop && audioSource != null) {
 			Invoke("OnComplete_Play", audioSource.clip.length);
 		}
 	}

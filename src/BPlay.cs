@@ -22,8 +22,6 @@ public class BPlay : MonoBehaviour {
 				transform.collider.enabled = false;
 			}
 			
-			AM.Instance.Play("button-click-play");
-			
 			PlayerPreference.CurrentLevel = int.Parse(name);
 			LevelLoader.Instance.Load(levelName);
 		}

@@ -62,7 +62,9 @@ public class BreakableStone : MonoBehaviour {
 	}
 	
 	private void OnTriggerExit(Collider other) {
-		// Any exit, from any collider, re-arms the stone for the next hit.
+		if (!other.name.Equals(Const.PLAYER_NAME)) { return; }
+		
+		// A player exit re-arms the stone for the next hit.
 		mTouchMetal = false;
 	}
 	

@@ -30,7 +30,6 @@ public class BuoyantForce : MonoBehaviour {
 	
 	private void OnTriggerStay(Collider other){
 		if(!other.name.Equals(Const.PLAYER_NAME)){
-			mInWater = false;
 			return;
 		}
 		mInWater = true;

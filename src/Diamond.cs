@@ -39,9 +39,7 @@ public class Diamond : MonoBehaviour {
 			mDiamondContainer.Activate();
 			
 			AM.Instance.Play("diamond-take");
-			// Target is built from world position but applied as a local position, so it matches
-			// only when the parent sits at the origin.
-			LeanTween.moveLocal(gameObject, new Vector3(mTransformThis.position.x, mTransformThis.position.y + 3.5f, mTransformThis.position.z), 0.5f, new object[]{"ease", LeanTweenType.easeOutQuad, "onComplete", "CompleteJumpUp"});
+			LeanTween.moveLocal(gameObject, new Vector3(mTransformThis.localPosition.x, mTransformThis.localPosition.y + 3.5f, mTransformThis.localPosition.z), 0.5f, new object[]{"ease", LeanTweenType.easeOutQuad, "onComplete", "CompleteJumpUp"});
 		}
 	}
 	

@@ -21,7 +21,7 @@ using System.Collections;
 
 	    void Start()
 	    {
-			FadeIn();
+			Invoke("FadeIn", delay);
 	    }
 	
 	    void SetAlpha(float newAlpha)
@@ -39,6 +39,7 @@ using System.Collections;
 
 			if(!args.ContainsKey("easetype"))
 				args.Add("easetype", "linear");
+			args.Add("time", time);
 			if(!args.ContainsKey("from"))
 				args.Add("from", min);
 			if(!args.ContainsKey("to"))
@@ -63,6 +64,7 @@ using System.Collections;
 
 			if(!args.ContainsKey("easetype"))
 				args.Add("easetype", "linear");
+			args.Add("time", time);
 			if(!args.ContainsKey("from"))
 				args.Add("from", max);
 			if(!args.ContainsKey("to"))

@@ -27,9 +27,14 @@ public class FollowCamera : MonoBehaviour
         get { return target; }
         set 
         {
+            // Rebases the offsets from the earlier target, if any, onto the new one, so target plus
+            // offset still gives the current camera position.
+            if (target != null)
+            {
+                panOffset += target.position;
+                IdealPanOffset += target.position;
+            }
             target = value;
-            // Rebases the offsets onto the new target. With no earlier target, target plus offset
-            // still gives the current camera position.
             panOffset -= target.position;
             IdealPanOffset -= target.position;
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class LevelLoader : MonoBehaviour {
 	
@@ -112,7 +113,7 @@ public class LevelLoader : MonoBehaviour {
 			time = "0.5";
 		}
 		float timef = 0.5f;
-		float.TryParse(time, out timef);
+		float.TryParse(time, NumberStyles.Float, CultureInfo.InvariantCulture, out timef);
 		mSquare.GetComponent<Fader>().FadeIn(iTween.Hash("time", timef,
 														 "oncomplete", "FadeIn_OnComplete",
 			                                             "oncompletetarget", gameObject,

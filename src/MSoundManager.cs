@@ -16,6 +16,7 @@ public class SoundManager : MonoBehaviour {
 	float length = -1;
 	float volume0 = -1;
 	float pauseTime = -1;
+	IEnumerator mWait;
 	
 	/// <summary>
 	/// p is an optional local position; the source never plays on awake, so play() is required.
@@ -72,12 +73,13 @@ public class SoundManager : MonoBehaviour {
 		hash["volume"] = volume0;
 		audio.volume = volume0;
 		
-		StartCoroutine(wait(delay, time));
+		mWait = wait(delay, time);
+		StartCoroutine(mWait);
 	}
 	
 	public void pause () {
 		if (pausing) return;
-		StopCoroutine("wait");
+		StopCoroutine(mWait);
 		if (hash["onPause"] != null) ((SoundManagerDelegate)hash["onPause"])(this);
 		// Remaining time is play time plus start offset minus position; e.g. 10 + 2 - 5 = 7 s.
 		pauseTime = (float)(hash["time"] ?? length);
@@ -94,7 +96,7 @@ public class SoundManager : MonoBehaviour {
 	
 	public void stop (bool b = true, bool f = true) {
 		if (!playing) return;
-		StopCoroutine("wait");
+		StopCoroutine(mWait);
 		// An explicit stop keeps complete() from replaying and lets it destroy.
 		stopped = b;
 		waiting = false;

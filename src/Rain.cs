@@ -39,7 +39,7 @@ public class Rain : MonoBehaviour {
 		// Parenting after setting the world position keeps that position in place.
 		drop.transform.parent = transform;
 		
-		LeanTween.moveLocalY(drop, positionSpawn.y, Random.Range(timeFallOneDropMin, timeFallOneDropMax), 
+		LeanTween.moveLocalY(drop, positionSpawn.y - transform.position.y, Random.Range(timeFallOneDropMin, timeFallOneDropMax), 
 			new object[] { 
 				"onComplete", "OnMove_Complete", 
 				"onCompleteTarget", gameObject, 

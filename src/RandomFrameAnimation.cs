@@ -5,8 +5,7 @@ using UnityEngine;
 		void Start()
 		{
 			tk2dAnimatedSprite animation = GetComponent<tk2dAnimatedSprite>();
-			// Integer Random.Range excludes its max, so this picks a number from 0 to clip count
-			// minus 2.
-			animation.PlayFromFrame(Random.Range(0, animation.Library.clips.Length - 1));
+			// Integer Random.Range excludes its max, so this picks any frame of the default clip.
+			animation.PlayFromFrame(Random.Range(0, animation.Library.clips[animation.DefaultClipId].frames.Length));
 		}
 	}

@@ -40,7 +40,7 @@ public class State : MonoBehaviour {
 	}
 
 	public void Restore() {
-		if (GetNameState().Equals("DefaultState")) {
+		if (IsDefault()) {
 			return;
 		}
 		ApplyDefaultMaterial();

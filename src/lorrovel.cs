@@ -622,7 +622,7 @@ public class TakeSwitcher : CustomAction
         icon.name = "icon";
         tk2dSprite iconSprite = icon.GetComponent<tk2dSprite>();
         Color c = iconSprite.color;
-        c.a = 120;
+        c.a = 120 / 255f;
         iconSprite.color = c;
 
         icon.transform.position = thumb.transform.position;
@@ -729,6 +729,7 @@ public class AM : MonoBehaviour
             else
             {
                 AudioClip _ac = (AudioClip)Resources.Load(fullpath);
+                if (_ac == null) return null;
                 result.Add("clip", _ac);
                 mClips.Add(audioClipId, result);
                 // The clip was just stored in mClips, so this recursive call takes the loaded

@@ -90,6 +90,9 @@ public class BallTests {
 		Engine.Step(0.02f);
 		Assert.Equal(285, mCamera.transform.position.x, 2);
 		Assert.Equal(40, mCamera.transform.position.y, 2);
+		mCamera.GetComponent<FollowCamera>().Target = mBall.transform;
+		Engine.Step(0.02f);
+		Assert.Equal(285, mCamera.transform.position.x, 2);
 	}
 
 	[Fact]

@@ -6,10 +6,12 @@ public class ChestTests {
 	public void DiamondsFillContainer() {
 		Scene.Reset();
 		GameObject[] diamonds = new GameObject[4];
+		GameObject row = Scene.Make("row", null);
 		for(int i = 0; i < 4; i++) {
-			diamonds[i] = Scene.Make("d", null, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(BoxCollider), typeof(Diamond));
+			diamonds[i] = Scene.Make("d", row.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(BoxCollider), typeof(Diamond));
 		}
-		GameObject ball = Lv.Ball(diamonds);
+		row.transform.position = new Vector3(100, 50, 0);
+		GameObject ball = Lv.Ball(row);
 		Transform box = Camera.main.transform.Find("Anchor (UpperLeft)/diamond");
 		Lv.Send(diamonds[0], "OnTriggerEnter", ball);
 		Lv.Send(diamonds[0], "OnTriggerEnter", ball);
@@ -20,7 +22,8 @@ public class ChestTests {
 		Assert.True(first.scale.x > 0.5f);
 		Engine.Run(0.3f);
 		Assert.Equal(0.44f, first.scale.x, 3);
-		Assert.True(diamonds[0].transform.position.y > 3);
+		Assert.Equal(100, diamonds[0].transform.position.x, 3);
+		Assert.True(diamonds[0].transform.position.y > 53);
 		Assert.False(box.Find("2/diamond").gameObject.active);
 		Engine.Run(0.12f);
 		Assert.True(Lv.Played("diamond-explosion"));

@@ -34,6 +34,13 @@ public class SoundTests {
 	[Fact]
 	public void AmOptionsRules() {
 		Scene.Reset();
+		string blank = Path.Combine(Application.dataPath, "Resources/sound/blank.wav");
+		File.Move(blank, blank + ".off");
+		try {
+			Assert.Null(AM.Instance.Play("splash"));
+		} finally {
+			File.Move(blank + ".off", blank);
+		}
 		AudioSource music = AM.Instance.Play("splash", new Property("sound", false, "threeD", true, "maxDistance", 50f, "loop", "true", "id", "s"));
 		Assert.Equal(0.5f, music.volume);
 		Assert.Equal(AudioRolloffMode.Linear, music.rolloffMode);
@@ -141,7 +148,9 @@ public class SoundTests {
 		Engine.Step(0.02f);
 		Assert.Equal(0.4f, a.time, 2);
 		Assert.Equal(1f, a.volume);
-		Engine.Run(0.7f);
+		Engine.Run(0.3f);
+		Assert.True(a.isPlaying);
+		Engine.Run(0.4f);
 		Assert.Equal(1, completes);
 		h["fadeTime"] = 0.2f;
 		h["destroy"] = true;
@@ -185,13 +194,16 @@ public class SoundTests {
 		GameObject once = Scene.Make("once", null, typeof(AudioPlayer2D));
 		once.GetComponent<AudioPlayer2D>().soundName = "splash";
 		once.GetComponent<AudioPlayer2D>().loop = false;
+		GameObject none = Scene.Make("none", null, typeof(AudioPlayer2D));
+		none.GetComponent<AudioPlayer2D>().soundName = "no-such-sound";
+		none.GetComponent<AudioPlayer2D>().loop = false;
 		GameObject loop = Scene.Make("loop", null, typeof(AudioPlayer2D));
 		loop.GetComponent<AudioPlayer2D>().soundName = "kick-ball";
 		GameObject ufo = Scene.Make("ufo", null, typeof(Ufo), typeof(AudioPlayer3D));
 		ufo.GetComponent<AudioPlayer3D>().soundName = "wick";
 		ufo.GetComponent<AudioPlayer3D>().maxDistance = 100;
 		ufo.transform.position = new Vector3(5, 6, 7);
-		Scene.Wake(once, loop, ufo);
+		Scene.Wake(once, none, loop, ufo);
 		Engine.Run(0.5f);
 		Assert.Null(Source("splash"));
 		Assert.True(Source("kick-ball").audio.loop);

@@ -68,6 +68,7 @@ public class WaterHazardTests {
 		Assert.True(Lv.Played("splash"));
 		Lv.Send(water, "OnTriggerEnter", ball);
 		Lv.Send(water, "OnTriggerStay", ball);
+		water.SendMessage("OnTriggerStay", zone.collider);
 		Assert.Equal(1.05f, body.drag);
 		Assert.Equal(0.2f, body.angularDrag);
 		body.velocity = new Vector3(0, -1, 0);

@@ -51,17 +51,14 @@ namespace UnityEngine
 			Coroutine co = new Coroutine();
 			co.mOwner = this;
 			co.mRoutine = routine;
-			// An iterator method compiles to a type named <Method>d__N.
-			string type = routine.GetType().Name;
-			co.mName = type.StartsWith("<") ? type.Substring(1, type.IndexOf('>') - 1) : type;
 			co.Next();
 			if (!co.mDone) Engine.mCoroutines.Add(co);
 			return co;
 		}
 
-		public void StopCoroutine(string methodName) {
+		public void StopCoroutine(IEnumerator routine) {
 			foreach (Coroutine co in Engine.mCoroutines) {
-				if (co.mOwner == this && co.mName == methodName) co.mDone = true;
+				if (co.mOwner == this && co.mRoutine == routine) co.mDone = true;
 			}
 			Engine.mCoroutines.RemoveAll(co => co.mDone);
 		}
@@ -71,7 +68,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour mOwner;
 		internal IEnumerator mRoutine;
-		internal string mName;
 		internal bool mDone;
 		// What it yielded, in which frame, and for WaitForSeconds until when.
 		private object mWait;
