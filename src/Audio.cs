@@ -120,9 +120,9 @@ public class Audio : MonoBehaviour {
 			string fullPath;
 			string appPath = "file://" + Application.dataPath;
 			Property p = (Property)audioClip.Value;
-			bool mSND = p.Get<bool>("sound");
-			string mSNDPath = mSND ? externalSoundDir : externalMusicDir;
-			fullPath = appPath + mSNDPath + p.Get<string>("value");
+			bool sound = p.Get<bool>("sound");
+			string soundPath = sound ? externalSoundDir : externalMusicDir;
+			fullPath = appPath + soundPath + p.Get<string>("value");
 			p.Add("fullPath", fullPath);
 			StartCoroutine(AddAudioClip((string)audioClip.Key, p));
 		}

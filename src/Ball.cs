@@ -121,17 +121,17 @@ public class Ball : MonoBehaviour
 	
 	public void OnPauseGame()
 	{
-		Transform _camera = transform.FindChild("dragable");
-		if(_camera != null) {
-			_camera.gameObject.active = false;
+		Transform dragable = transform.FindChild("dragable");
+		if(dragable != null) {
+			dragable.gameObject.active = false;
 		}
 	}
 
 	public void OnResumeGame()
 	{
-		Transform _camera = transform.FindChild("dragable");
-		if(_camera != null) {
-			_camera.gameObject.active = true;
+		Transform dragable = transform.FindChild("dragable");
+		if(dragable != null) {
+			dragable.gameObject.active = true;
 		}
 	}
 }

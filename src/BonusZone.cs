@@ -70,12 +70,12 @@ public class BonusZone : MonoBehaviour
 			for (int i = 0; i < bonusInfo.Count; i++) {
 				BonusInfo info = bonusInfo[i];
 				
-				int csCount = levelProp.Get<int>(info.name);
-				int dbCount = globalProp.Get<int>(info.name);
+				int levelCount = levelProp.Get<int>(info.name);
+				int globalCount = globalProp.Get<int>(info.name);
 				
 				// A held count larger than the level count gives a negative value, and
 				// CreateSwitcher then creates no icons.
-				int lessCount = csCount - dbCount;
+				int lessCount = levelCount - globalCount;
 				CreateSwitcher(info.name, lessCount, index);
 				index++;
 			}
@@ -176,7 +176,7 @@ public class BonusZone : MonoBehaviour
 		BonusContainer container = mBonusContainerMap.Get<BonusContainer>(bonus.GetNameBonus());
 		
 		if (container.count != 0) {
-			DiactivateBonus(container.transform);
+			DeactivateBonus(container.transform);
 		}
 		
 		bonus.transform.parent.transform.parent = container.transform;
@@ -185,7 +185,7 @@ public class BonusZone : MonoBehaviour
 		container.Put();
 	}
 	
-	private void DiactivateBonus(Transform transformContainer) {
+	private void DeactivateBonus(Transform transformContainer) {
 		foreach(Transform transform in transformContainer) {
 			if (transform.gameObject.active && transform.name.Equals(transformContainer.name)) {
 				transform.gameObject.SetActiveRecursively(false);

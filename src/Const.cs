@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class Const {
 
-	private static string SPLLITER = ".";
+	private static string SPLITTER = ".";
 
-	public static string VERSION = "0.0" + SPLLITER;
+	public static string VERSION = "0.0" + SPLITTER;
 
 	public static string PLAYER_NAME = "ball";
 

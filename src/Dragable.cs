@@ -60,9 +60,9 @@ public class Dragable : MonoBehaviour
 		mFingerPos = touch.position;
 		Ray ray = Camera.main.ScreenPointToRay(touch.position);		
 		RaycastHit hitInfo;
-		bool hited = Physics.Raycast(ray, out hitInfo);
+		bool hit = Physics.Raycast(ray, out hitInfo);
 		// The nearest hit must be this object itself.
-		if (hited && hitInfo.collider.gameObject.Equals(gameObject)) 
+		if (hit && hitInfo.collider.gameObject.Equals(gameObject)) 
 			mTouched = true;
 	}
 }

@@ -12,7 +12,7 @@ public class Indicator : MonoBehaviour {
 	
 	private int mCurrent;
 	private int mNumberPage;
-	private float mWidthInidcator = 1.5f;
+	private float mWidthIndicator = 1.5f;
 	private float mBetween = 1.0f;
 	
 	public void Initialize(int currentPage, int numberPage) {
@@ -32,10 +32,10 @@ public class Indicator : MonoBehaviour {
 		GameObject parentObj = CreateParentObject();
 		
 		// Starts half the total width left of centre, e.g. four pages at 2.5 each start at -5.
-		float x = parentObj.transform.localPosition.x - numberPage * (mWidthInidcator + mBetween) / 2.0f;
+		float x = parentObj.transform.localPosition.x - numberPage * (mWidthIndicator + mBetween) / 2.0f;
 		for (int i = 1; i <= numberPage; i++) {
 			CreateIndicator(i.ToString(), parentObj.transform, new Vector3(x, 0.0f, 0.0f));
-			x += mWidthInidcator + mBetween;
+			x += mWidthIndicator + mBetween;
 		}
 		
 		mCurrent++;

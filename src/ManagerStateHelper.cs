@@ -13,8 +13,8 @@ public class ManagerStateHelper : MonoBehaviour
 		if(!other.name.Equals(Const.PLAYER_NAME))
 			return;
 		
-		ManagerState manaterStateBall = other.GetComponent<ManagerState>();
-		manaterStateBall.StartChangeState(changeStateTo);
+		ManagerState managerStateBall = other.GetComponent<ManagerState>();
+		managerStateBall.StartChangeState(changeStateTo);
 		
 		Destroy(this.gameObject);
 	}	

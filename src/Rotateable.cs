@@ -3,17 +3,17 @@ using UnityEngine;
 	public class Rotateable : MonoBehaviour
 	{
 		private int id;
-		private Transform cachTransform;
+		private Transform cachedTransform;
 
 		void Awake()
 		{
-			cachTransform = transform;
+			cachedTransform = transform;
 		}
 
 		private void updateRotation(float val)
 		{
-			var euler = cachTransform.eulerAngles;
-			cachTransform.eulerAngles = new Vector3 (euler.x,euler.y, val);
+			var euler = cachedTransform.eulerAngles;
+			cachedTransform.eulerAngles = new Vector3 (euler.x,euler.y, val);
 		}
 
 		public void Rotate(float time, float side)

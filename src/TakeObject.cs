@@ -16,10 +16,10 @@ public class TakeObject : CustomAction
         go.transform.parent = thumb.transform;
         // Centred on the thumb, 0.1 further along z.
         go.transform.localPosition = new Vector3(0, 0, 0.1f);
-        tk2dSprite thumftSprite = thumb.GetComponent<tk2dSprite>();
+        tk2dSprite thumbSprite = thumb.GetComponent<tk2dSprite>();
 
         // The pressed-finger sprite shows the hand is holding the object.
-        thumftSprite.spriteId = thumftSprite.GetSpriteIdByName("finger-press");
+        thumbSprite.spriteId = thumbSprite.GetSpriteIdByName("finger-press");
 
         Complete();
     }

@@ -16,9 +16,9 @@ public class TakeSwitcher : CustomAction
 
         icon.transform.position = thumb.transform.position;
         icon.transform.parent = thumb.transform;
-        tk2dSprite thumftSprite = thumb.GetComponent<tk2dSprite>();
+        tk2dSprite thumbSprite = thumb.GetComponent<tk2dSprite>();
 
-        thumftSprite.spriteId = thumftSprite.GetSpriteIdByName("finger-press");
+        thumbSprite.spriteId = thumbSprite.GetSpriteIdByName("finger-press");
 
         Complete();
     }

@@ -35,7 +35,7 @@ using UnityEngine;
 		/// <summary>
 		/// direction becomes -1 once the state has changed. Only Start sets it to 1.
 		/// </summary>
-		private void EventDelegate(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip lip, int frameNum)
+		private void EventDelegate(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameNum)
 		{
 			mManagerState.ChangeState(newState);
 			direction = -1;
