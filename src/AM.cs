@@ -65,7 +65,7 @@ public class AM : MonoBehaviour
     public AudioSource Play(string audioClipId, Property additionalProp)
     {
         Property acProp = mClips.Get<Property>(audioClipId);
-        AudioClip ac = acProp != null ? (AudioClip)acProp.Get<AudioClip>("clip") : null;
+        AudioClip ac = acProp != null ? acProp.Get<AudioClip>("clip") : null;
         if (ac != null)
         {
             ac.name = audioClipId;

@@ -139,10 +139,8 @@ public class Audio : MonoBehaviour {
 		}
 		
 		// property init:
-		Vector3 position = (Vector3)property.Get<Vector3>("position");
-		position = (Vector3)position;
-		bool loop = (bool)property.Get<bool>("loop");
-		loop = (bool)loop;
+		Vector3 position = property.Get<Vector3>("position");
+		bool loop = property.Get<bool>("loop");
 		
 		string id = property.Get<string>("id");
 		id = id == null ? string.Empty : id;
@@ -156,8 +154,7 @@ public class Audio : MonoBehaviour {
 		audioClipObject.transform.position = position;
 	
         // create audio	
-	    AudioSource audioSource = null;	    
-	    audioSource = (AudioSource)audioClipObject.AddComponent<AudioSource>();
+	    AudioSource audioSource = audioClipObject.AddComponent<AudioSource>();
 
         // if this is 3D sound!
         bool bThreeD = property.Get<bool>("threeD");        

@@ -25,12 +25,9 @@ public class AudioPlayer : MonoBehaviour {
 		if(soundNameList.Length == 0)
 			return; 
 		
-		int lowerLimit = 0;
-		int upperLimit = soundNameList.Length;
+		int index = Random.Range(0, soundNameList.Length);
 		
-		int _index = Random.Range(lowerLimit, upperLimit);
-		
-		AudioSource audioSource = AM.Instance.Play(soundNameList[_index]);
+		AudioSource audioSource = AM.Instance.Play(soundNameList[index]);
 		// A null source ends the cycle.
 		if(audioSource != null) {
 			Invoke("OnComplete_Play", audioSource.clip.length);

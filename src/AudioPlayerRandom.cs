@@ -32,12 +32,9 @@ public class AudioPlayerRandom : MonoBehaviour {
 		if(soundNameList.Length == 0)
 			return; 
 		
-		int lowerLimit = 0;
-		int upperLimit = soundNameList.Length;
-
-		int _index = Random.Range(lowerLimit, upperLimit);
+		int index = Random.Range(0, soundNameList.Length);
 		
-		AudioSource audioSource = AM.Instance.Play(soundNameList[_index]);
+		AudioSource audioSource = AM.Instance.Play(soundNameList[index]);
 		if(audioSource != null) {
 			Invoke("OnComplete_Play", audioSource.clip.length);
 		}

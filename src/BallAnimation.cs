@@ -17,7 +17,7 @@ public class BallAnimation : MonoBehaviour
 	{
 		mBallAnimator = GetComponent<tk2dSpriteAnimator>();
 		mState = transform.parent.GetComponent<State>();
-		mBallAnimator.AnimationCompleted = new Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(CompletePlayAnimation);		
+		mBallAnimator.AnimationCompleted = CompletePlayAnimation;		
 	}
 	
 	public void InitializeAnimationList(string[] animationList) 

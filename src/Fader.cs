@@ -104,7 +104,7 @@ using System.Collections;
 
 			// The unboxing cast needs "from" to be a float. An int or double value throws here.
 			float from = (float)args["from"];
-			tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite> () as tk2dBaseSprite;
+			tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite> ();
 			if(sprite != null)
 			{
 				sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, from);

@@ -19,8 +19,7 @@ public class LevelLoader : MonoBehaviour {
 	public static LevelLoader Instance {
 		get {
 			if(mInstance == null) {
-				string name = Const.GAMEOBJECT_LEVEL_LOADER;
-				mInstance = new GameObject(name).AddComponent<LevelLoader>();
+				mInstance = new GameObject(Const.GAMEOBJECT_LEVEL_LOADER).AddComponent<LevelLoader>();
 			}
 			return mInstance;
 		}
@@ -28,8 +27,7 @@ public class LevelLoader : MonoBehaviour {
 
 	public void Intro() {
 		Property prop = new Property();
-		string scene = "intro";
-		prop.Add("scene", scene);
+		prop.Add("scene", "intro");
 		FadeIn(prop);
 	}
 
@@ -46,8 +44,7 @@ public class LevelLoader : MonoBehaviour {
 
 	public void MainMenu() {
 		Property prop = new Property();
-		string scene = PlayerPreference.IsFreeVersion ? "mainmenu-free" : "mainmenu";
-		prop.Add("scene", scene);
+		prop.Add("scene", PlayerPreference.IsFreeVersion ? "mainmenu-free" : "mainmenu");
 		FadeIn(prop);
 	}
 

@@ -70,7 +70,7 @@ public class PlayerPreference {
 		}
 		set {
 			currentLevel = value;
-			currentPage = Mathf.CeilToInt((float)value / (float)numberChestOnePage);
+			currentPage = Mathf.CeilToInt((float)value / numberChestOnePage);
 		}
 	}
 

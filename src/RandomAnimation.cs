@@ -28,10 +28,8 @@ using UnityEngine;
 
 		protected void Play()
 		{
-			int i = 0;
-			int j = animationNameList.Length;
-			// Integer Random.Range excludes j, so every index from 0 to Length-1 can be picked.
-			int index = Random.Range(i, j);
+			// Integer Random.Range excludes Length, so every index from 0 to Length-1 can be picked.
+			int index = Random.Range(0, animationNameList.Length);
 			mAnimation.Play(animationNameList[index]);
 		}
 	}

@@ -15,8 +15,8 @@ public class ShowMagic : CustomAction {
         backColor.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
         mTransform = backColor.GetComponent<tk2dAnimatedSprite>();
         mOldSpeed = 1f;
-        mTransform.animationEventDelegate = new tk2dAnimatedSprite.AnimationEventDelegate(OnEventAnimation);
-        mTransform.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate(OnCompleteAnimation);
+        mTransform.animationEventDelegate = OnEventAnimation;
+        mTransform.animationCompleteDelegate = OnCompleteAnimation;
 
         mTransform.Play();
     }

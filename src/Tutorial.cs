@@ -63,10 +63,9 @@ public class Tutorial : MonoBehaviour {
     void OnComplete_ShowFinger() {
 		actionList.Add(new Property(new object[] { "class", "Delay", "delay", 0.5f }));
 
-        Vector3 position = positionBubble;
         GameObject go = transform.FindChild("thumb").gameObject;
 
-        actionList.Add(new Property(new object[] { "class", "MoveObject", "speed", 1f, "go", go, "destinationPosition", position }));
+        actionList.Add(new Property(new object[] { "class", "MoveObject", "speed", 1f, "go", go, "destinationPosition", positionBubble }));
         actionList.Add(new Property(new object[] { "class", "Delay", "delay", 0.5f }));
 
         // TakeObject names the carried object "icon", which is the name PutSwitcher looks up. Keep

@@ -57,10 +57,9 @@ public class TutorialFree2 : MonoBehaviour
     void OnComplete_ShowFinger() {
         actionList.Add(new Property(new object[] { "class", "Delay", "delay", 0.5f }));
 
-        Vector3 position = positionSwitcher;
         GameObject go = transform.FindChild("thumb").gameObject;    
 
-        actionList.Add(new Property(new object[] { "class", "MoveObject", "speed", 1f, "go", go, "destinationPosition", position }));
+        actionList.Add(new Property(new object[] { "class", "MoveObject", "speed", 1f, "go", go, "destinationPosition", positionSwitcher }));
         actionList.Add(new Property(new object[] { "class", "Delay", "delay", 0.5f }));
 
         // Named "icon" so the PutSwitcher step can detach it from the thumb.

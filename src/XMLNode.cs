@@ -11,20 +11,17 @@ public class XMLNode : Hashtable {
 	/// Returns null when the path leads to something other than a list.
 	/// </summary>
 	public XMLNodeList GetNodeList(string path) {
-		Object o = GetObject(path) ;
-		return (o as XMLNodeList);
+		return GetObject(path) as XMLNodeList;
 
 	}
 	
 	public XMLNode GetNode(string path) {
-		Object o = GetObject(path);
-		return (o as XMLNode);
+		return GetObject(path) as XMLNode;
 
 	}
 	
 	public string GetValue(string path) {
-		Object o = GetObject(path);
-		return (o as string);
+		return GetObject(path) as string;
 
 	}
 	
@@ -47,7 +44,7 @@ public class XMLNode : Hashtable {
 			} else {
 				ret = track[pathNodes[i]];
 				if (ret is ArrayList) {
-					nodeList = (XMLNodeList)(ret as ArrayList);
+					nodeList = (XMLNodeList)ret;
 					useNodeList = true;
 				} else {
 					return ret ;

@@ -9,8 +9,7 @@ public class XMLNodeList : ArrayList {
 	/// Removes and returns the last node. An empty list throws.
 	/// </summary>
 	public XMLNode Pop() {
-		XMLNode ret =null;
-		ret =(XMLNode) this[Count -1];
+		XMLNode ret = (XMLNode)this[Count - 1];
 		base.Remove(ret);
 		return ret;
 	}
