@@ -85,7 +85,7 @@ public class Bonus : MonoBehaviour {
 		// Only on the first drag out of the container, whose name matches the sprite's: detach it,
 		// take one from the count and let the zone offer the next bonus.
 		if (mTransformBonusSprite.parent != null && mTransformBonusSprite.parent.gameObject.name.Equals(mTransformBonusSprite.name)) {
-			mTransformBonusSprite.parent = GameObject.Find("_indestructible_object_list_").transform;
+			mTransformBonusSprite.parent = GameObject.Find(Const.GAMEOBJECT_INDESTRUCTIBLE_OBJECT_LIST).transform;
 			mBonusContainer.Take();
 			mBonusZone.ActivateNextBonus(mBonusContainer.transform);
 			IgnoreCollision(false);

@@ -28,7 +28,7 @@ public class BonusZone : MonoBehaviour
 	/// each count is reduced by the bonuses already held in that list.
 	/// </summary>
 	private void Start() {
-		mIndestructibleObject = GameObject.Find("_indestructible_object_list_");
+		mIndestructibleObject = GameObject.Find(Const.GAMEOBJECT_INDESTRUCTIBLE_OBJECT_LIST);
 		// Sorting by name fixes the left-to-right order of stacks, so index i always maps to the
 		// same horizontal slot.
 		bonusInfo.Sort(SortBonusByName);
@@ -161,7 +161,7 @@ public class BonusZone : MonoBehaviour
 	    bool result = false;
 		if (mIndestructibleObject == null) {
 			result = true;
-	        mIndestructibleObject = new GameObject ("_indestructible_object_list_");
+	        mIndestructibleObject = new GameObject (Const.GAMEOBJECT_INDESTRUCTIBLE_OBJECT_LIST);
 	        mIndestructibleObject.transform.position = Vector3.zero;
 	        DontDestroyOnLoad(mIndestructibleObject);
 		}

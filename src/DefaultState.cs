@@ -5,7 +5,7 @@ public class DefaultState : State
 	public DefaultState()
 	{
 		mMass 				= 4;
-		mNameState			= "default";
+		mNameState			= Const.STATE_DEFAULT_NAME;
 		mNameMaterial		= "default";
 		
 		mAnimationList = new string[]{ "default-blink", "default-speak", "default-blink-twice" };

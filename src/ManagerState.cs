@@ -36,7 +36,7 @@ public class ManagerState : MonoBehaviour {
 		mTransformStateModifier = GetComponent<TransformStateModifier>();
 		
 		mLastState = string.Empty;
-		mCurrentState = "DefaultState"; 		
+		mCurrentState = Const.STATE_DEFAULT_CLASS; 		
 		
 		Transform animation = transform.FindChild("animation");
 		mBallAnimator = animation.GetComponent<tk2dSpriteAnimator>();

@@ -5,7 +5,7 @@ public class MetalState : State {
 
 	public MetalState() {
 		mMass = 6f;
-		mNameState = "metal";
+		mNameState = Const.STATE_METAL_NAME;
 		mNameMaterial = "metal";
 		mAnimationList = animationList;
 	}

@@ -8,7 +8,7 @@ public class ShowFinger : CustomAction
         // under that name.
         GameObject thumb = (GameObject)Instantiate(Resources.Load("prefab/_tutorial/finger"));
         thumb.name = "thumb";
-        thumb.transform.parent = GameObject.Find("_sequence_action_").transform;
+        thumb.transform.parent = GameObject.Find(Const.SEQUENCE_ACTION_OBJECT).transform;
         thumb.transform.position = GameObject.Find("/positions/finger").transform.position;
         thumb.GetComponent<Fader>().FadeIn(iTween.Hash("oncomplete", "OnComplete_FadeIn", "oncompletetarget", gameObject));
     }

@@ -11,8 +11,8 @@ public class State : MonoBehaviour {
     protected string mNameMaterial;
     protected float mOldMass = 1f;
     protected float mMass = 1f;
-	public float drag = 0.15f;
-	public float angularDrag = 0.05f;
+	public float drag = Const.BALL_DRAG_DEFAULT;
+	public float angularDrag = Const.BALL_ANGULAR_DRAG_DEFAULT;
 
 	public virtual void Enter() {
     	// The mass before entering is kept so that Exit can put it back.
@@ -44,7 +44,7 @@ public class State : MonoBehaviour {
 			return;
 		}
 		ApplyDefaultMaterial();
-		GetComponent<ManagerState>().StartChangeState("DefaultState");
+		GetComponent<ManagerState>().StartChangeState(Const.STATE_DEFAULT_CLASS);
 	}
 
     public string[] GetAnimationList() {
@@ -64,7 +64,7 @@ public class State : MonoBehaviour {
     }
 
     public bool IsDefault() {
-        return mNameState.Equals("default");
+        return mNameState.Equals(Const.STATE_DEFAULT_NAME);
     }
 
     public PhysicMaterial GetMaterial() {
