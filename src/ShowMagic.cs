@@ -11,9 +11,9 @@ public class ShowMagic : CustomAction {
 
     void Start() {
         
-        GameObject backColor = (GameObject)Instantiate(Resources.Load("prefab/_ball/transform"), GameObject.Find("magic-position").transform.position, Quaternion.identity);
-        backColor.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
-        mTransform = backColor.GetComponent<tk2dAnimatedSprite>();
+        GameObject effect = (GameObject)Instantiate(Resources.Load("prefab/_ball/transform"), GameObject.Find("magic-position").transform.position, Quaternion.identity);
+        effect.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+        mTransform = effect.GetComponent<tk2dAnimatedSprite>();
         mOldSpeed = 1f;
         mTransform.animationEventDelegate = OnEventAnimation;
         mTransform.animationCompleteDelegate = OnCompleteAnimation;
